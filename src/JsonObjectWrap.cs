@@ -1,0 +1,4 @@
+public class JsonObjectWrap<T>
+{
+    public T[] Items = new T[0];
+}

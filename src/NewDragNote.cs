@@ -1,0 +1,180 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+// 드래그 노트 두개
+
+public class NewDragNote : MonoBehaviour,IEndDragHandler,IBeginDragHandler
+{
+    [SerializeField] protected Slider slider;
+    [SerializeField] RectTransform sliderRecttrasform;
+    [SerializeField] RectTransform guardRect;
+
+    [SerializeField] private Image backgroundFillImage;
+
+    [Header("↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑↑")]
+
+    [SerializeField] private NewNote[] dragNote;
+    private bool isPop = false;
+
+    private bool isDragging;
+
+    [Header("↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓")]
+    [Header("☆ ★배열 길이를 2로 만들고 Element0엔 처음 노트의 스코어 Element1엔 두번째 노트의 스코어를 넣는다☆ ★")]
+    [Header("☆ ★퍼펙트 시 스코어☆ ★")]
+    [SerializeField] int[] score = new int[2];
+
+    [SerializeField]
+    [Header("☆ ★judgementTime 값이 클수록 판정이 천천히 줄어든다☆ ★")]
+    [Header("☆ ★배열 길이를 2로 만들고 Element0엔 처음 노트의 시간 Element1엔 두번째 노트의 시간을 넣는다☆ ★")]
+    float[] judgementTime = new float[2];
+
+    [Header("☆ ★시작 사이즈 값☆ ★")]
+    [SerializeField] float[] startSize = new float[] { 2.5f, 2.5f };
+
+    public int[] Score => score;
+
+    public event Action PerfectEvent;
+    public event Action MissEvent;
+
+    public bool IsDragging => isDragging;
+
+    private void OnEnable()
+    {
+        CheckSkill();
+
+        this.isDragging = false;
+        this.isPop = false;
+        this.slider.value = 0;
+        backgroundFillImage.color = new Color(0,0.27058825f ,1);
+
+        for (int i = 0; i < dragNote.Length; i++)
+        {
+            dragNote[i].JudgementTime = judgementTime[i];
+            dragNote[i].Score = score[i];
+            dragNote[i].StartSize = startSize[i];
+            dragNote[i].gameObject.SetActive(true);
+        }
+
+        SetGuardRect();
+    }
+
+    public void CheckSkill()
+    {
+        EraserMode(SkillControl.SkillNum == 1);
+        SmallMode(SkillControl.SkillNum == 3);
+        Rotate_180Mode(SkillControl.SkillNum == 15);
+    }
+
+    private void OnDisable()
+    {
+        for (int i = 0; i < dragNote.Length; i++)
+        {
+            dragNote[i].StopAllCoroutines();
+        }
+    }
+
+    public void SetGuardRect()
+    {
+        this.guardRect.sizeDelta = sliderRecttrasform.sizeDelta - Vector2.right*-50;
+    }
+
+    // 슬라이더의 벨류를 증가시키는 함수
+    public void Slide()
+    {
+        if (isPop) return;
+
+        isDragging = true;
+
+        backgroundFillImage.fillAmount = 1 - slider.value;
+
+        if (slider.value >= 0.9f)
+        {
+            if (PerfectEvent != null)
+            {
+                PerfectEvent();
+            }
+
+            dragNote[1].Good();
+            transform.parent.gameObject.SetActive(false);
+            isPop = true;
+        }
+
+        SetGuardRect();
+    }
+
+    // 슬라이더의 벨류를 초기화 시키는 함수
+    public void Fail()
+    {
+        if (MissEvent != null)
+        {
+            MissEvent();
+        }
+
+        this.slider.value = 0;
+
+        for (int i = 0; i < dragNote.Length; i++)
+        {
+            dragNote[i].StopCoroutine("NoteRoutine");
+        }
+
+        backgroundFillImage.color = new Color(1, 0.34509805f, 0.19215687f);
+
+        dragNote[0].Miss();
+        dragNote[1].MissNoneJudgement();
+
+        dragNote[0].SetOutlineColor = NewNote.MissColor;
+    }
+
+    public void OnEndDrag(PointerEventData eventData)
+    {
+        if (isDragging)
+        {
+            Fail();
+        }
+
+        isDragging = false;
+    }
+
+    public void OnBeginDrag(PointerEventData eventData)
+    {
+        isDragging = true;
+
+        SoundControl.PlaySound(E_SoundType.NoteTouch);
+        dragNote[1].Stop();
+        dragNote[0].Stop();
+    }
+
+    public void EraserMode(bool _isActice)
+    {
+        if (_isActice)
+        {
+            transform.GetComponentInChildren<Mask>().gameObject.SetActive(false);
+        }
+        else
+        {
+            transform.GetComponentInChildren<Mask>().gameObject.SetActive(true);
+        }
+    }
+
+    public void SmallMode(bool _isActice)
+    {
+        if (_isActice)
+        {
+            transform.localScale = Vector3.one * 0.8f;
+        }
+        else
+        {
+            transform.localScale = Vector3.one;
+        }
+    }
+
+    public void Rotate_180Mode(bool _isActice)
+    {
+        if (_isActice)
+        {
+            transform.parent.transform.Rotate(0, 0, 180.0f);
+        }
+    }
+}

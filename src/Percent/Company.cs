@@ -1,0 +1,6 @@
+namespace Percent {
+    public enum Company {
+        Percent,
+        BELDAVO
+    }
+}

@@ -1,0 +1,6 @@
+namespace Percent {
+    public enum Mode {
+        VERTICAL,
+        HORIZONTAL
+    }
+}

@@ -1,0 +1,9 @@
+namespace Percent {
+    public enum PromotionType {
+        IMAGE,
+        SLIDE,
+        VIDEO,
+        PLAYABLE,
+        BADGE
+    }
+}

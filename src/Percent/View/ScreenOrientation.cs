@@ -1,0 +1,6 @@
+namespace Percent.View {
+    enum ScreenOrientation {
+        VERTICAL,
+        HORIZONTAL
+    }
+}
