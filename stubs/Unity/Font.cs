@@ -1,0 +1,15 @@
+// Stand-in for Unity's Font: an asset a Text shows its letters in; only its name here.
+namespace UnityEngine
+{
+    public class Font : Object
+    {
+        public Font()
+        {
+        }
+
+        public Font(string _name)
+        {
+            name = _name;
+        }
+    }
+}

@@ -1,0 +1,67 @@
+// Stand-in for Unity's MonoBehaviour: its lifecycle methods are found by name and called by the Host;
+// coroutines and Invoke run on the Host's frames.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator _routine)
+        {
+            return Host.StartRoutine(this, _routine);
+        }
+
+        public Coroutine StartCoroutine(string _methodName)
+        {
+            return StartCoroutine((IEnumerator)Lifecycle.Call(this, _methodName));
+        }
+
+        public void StopCoroutine(Coroutine _routine)
+        {
+            if (_routine != null)
+            {
+                _routine.stopped = true;
+            }
+        }
+
+        public void StopCoroutine(IEnumerator _routine)
+        {
+            Host.StopRoutines(this, _routine);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Host.StopRoutines(this, null);
+        }
+
+        public void Invoke(string _methodName, float _time)
+        {
+            Host.AddInvoke(this, _methodName, _time, -1);
+        }
+
+        public void InvokeRepeating(string _methodName, float _time, float _repeatRate)
+        {
+            Host.AddInvoke(this, _methodName, _time, _repeatRate);
+        }
+
+        public void CancelInvoke()
+        {
+            Host.CancelInvoke(this, null);
+        }
+
+        public void CancelInvoke(string _methodName)
+        {
+            Host.CancelInvoke(this, _methodName);
+        }
+
+        public bool IsInvoking(string _methodName)
+        {
+            return Host.IsInvoking(this, _methodName);
+        }
+
+        public static void print(object _message)
+        {
+            Debug.Log(_message);
+        }
+    }
+}
