@@ -53,7 +53,7 @@ public class DanceBattleResult : MonoBehaviour
         {
             RatePopup.clearedStage = _stage;
 
-            winReward = enemyData.reward_bronze + (int)(winReward
+            winReward = enemyData.reward_bronze + (int)(enemyData.reward_bronze
                 * SkillData.Instance.GetStageClearBonus());
 
             pearText.text = winReward.ToString();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Starters.Donuts.Dance;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,3 @@
-using Starters.Donuts;
-using Starters.Donuts.Dance;
 using System;
 using System.Collections;
 using System.Collections.Generic;

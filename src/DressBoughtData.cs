@@ -1,5 +1,4 @@
 using System;
-using Starters.Donuts;
 using UnityEngine;
 
 public class DressBoughtData

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Runtime.CompilerServices;
-using UnityEngine.Purchasing.Security;
 
 [RequireComponent(typeof(Button))]
 public class SelfIapBuyProduct : MonoBehaviour

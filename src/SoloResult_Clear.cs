@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Starters.Donuts;
-using Starters.Donuts.Dance;
 using UnityEngine.SceneManagement;
 
 public class SoloResult_Clear : MonoBehaviour

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Starters.Donuts;
-using Starters.Donuts.Dance;
 using UnityEngine.UI;
 
 public class SoloResult_Fail : MonoBehaviour

@@ -88,7 +88,7 @@ public class TutorialDanceBattle : MonoBehaviour
         if (round == 1) contestRanker.Me.SetRepeat(0);
         noticeText.text = "round " + round;
 
-        if (LanguageContainer.NowLanguage == ELanguageState.kor) ui_notice.SetText("춤을 3개 선택하세요!", 0, 60);
+        if (LanguageContainer.NowLanguage == E_Language.Korea) ui_notice.SetText("춤을 3개 선택하세요!", 0, 60);
         else ui_notice.SetText("Pick Three dances!", 0, 60);
         ui_notice.StartCoroutine(ui_notice.Move(new Vector3(0, -1500), Vector2.zero + Vector2.up * 200));
         yield return new WaitForSeconds(1.5f);
@@ -180,11 +180,11 @@ public class TutorialDanceBattle : MonoBehaviour
             ui_notice.StartCoroutine(ui_notice.Move(
                 new Vector3(0, -1500), Vector2.zero));
             if (round == 2 && i == 1) {
-                if (LanguageContainer.NowLanguage == ELanguageState.kor) ui_notice.SetText("스테이지 " + stage + " 종료!", 0, 60);
+                if (LanguageContainer.NowLanguage == E_Language.Korea) ui_notice.SetText("스테이지 " + stage + " 종료!", 0, 60);
                 else ui_notice.SetText("STAGE " + stage + " Finish!", 0, 60);
             }
             else {
-                if (LanguageContainer.NowLanguage == ELanguageState.kor) ui_notice.SetText((i+1) + "세트 종료!", 0, 60);
+                if (LanguageContainer.NowLanguage == E_Language.Korea) ui_notice.SetText((i+1) + "세트 종료!", 0, 60);
                 else ui_notice.SetText((i+1) + " Set Finish!", 0, 60);
             }
             yield return new WaitForSeconds(1f);

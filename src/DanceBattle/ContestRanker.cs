@@ -65,30 +65,30 @@ namespace DanceBattle
 			if (_enemyData.score_gold > highScore)
 			{
 				failCheck[0] = true;
-				gold[0].CostumeSpawn(LepieCostume.E_Dress.hat, _enemyData.Hat[0]);
-				gold[1].CostumeSpawn(LepieCostume.E_Dress.cloth, _enemyData.Cloth[0]);
-				gold[2].CostumeSpawn(LepieCostume.E_Dress.shoes, _enemyData.Shoes[0]);
-				gold[3].CostumeSpawn(LepieCostume.E_Dress.acc, _enemyData.Acc[0]);
+				gold[0].CostumeSpawn(E_Dress.hat, _enemyData.Hat[0]);
+				gold[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[0]);
+				gold[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[0]);
+				gold[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[0]);
 			    if ((int) LanguageContainer.NowLanguage == 0) names[0].text = _enemyData.name_gold;
 			    else names[0].text = _enemyData.name_gold_e;
 			}
 			if (_enemyData.score_silver > highScore)
 			{
 				failCheck[1] = true;
-				silver[0].CostumeSpawn(LepieCostume.E_Dress.hat, _enemyData.Hat[1]);
-				silver[1].CostumeSpawn(LepieCostume.E_Dress.cloth, _enemyData.Cloth[1]);
-				silver[2].CostumeSpawn(LepieCostume.E_Dress.shoes, _enemyData.Shoes[1]);
-				silver[3].CostumeSpawn(LepieCostume.E_Dress.acc, _enemyData.Acc[1]);
+				silver[0].CostumeSpawn(E_Dress.hat, _enemyData.Hat[1]);
+				silver[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[1]);
+				silver[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[1]);
+				silver[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[1]);
 			    if ((int) LanguageContainer.NowLanguage == 0) names[1].text = _enemyData.name_silver;
 			    else names[1].text = _enemyData.name_silver_e;
 			}
 			if (_enemyData.score_bronze > highScore)
 			{
 				failCheck[2] = true;
-				bronze[0].CostumeSpawn(LepieCostume.E_Dress.hat, _enemyData.Hat[2]);
-				bronze[1].CostumeSpawn(LepieCostume.E_Dress.cloth, _enemyData.Cloth[2]);
-				bronze[2].CostumeSpawn(LepieCostume.E_Dress.shoes, _enemyData.Shoes[2]);
-				bronze[3].CostumeSpawn(LepieCostume.E_Dress.acc, _enemyData.Acc[2]);
+				bronze[0].CostumeSpawn(E_Dress.hat, _enemyData.Hat[2]);
+				bronze[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[2]);
+				bronze[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[2]);
+				bronze[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[2]);
 			    if ((int) LanguageContainer.NowLanguage == 0) names[2].text = _enemyData.name_bronze;
 			    else names[2].text = _enemyData.name_bronze_e;
 			}
@@ -106,26 +106,26 @@ namespace DanceBattle
 			}
 			if (secondRank == 0)
 			{
-				silver[0].CostumeSpawn(LepieCostume.E_Dress.hat, _enemyData.Hat[0]);
-				silver[1].CostumeSpawn(LepieCostume.E_Dress.cloth, _enemyData.Cloth[0]);
-				silver[2].CostumeSpawn(LepieCostume.E_Dress.shoes, _enemyData.Shoes[0]);
-				silver[3].CostumeSpawn(LepieCostume.E_Dress.acc, _enemyData.Acc[0]);
+				silver[0].CostumeSpawn(E_Dress.hat, _enemyData.Hat[0]);
+				silver[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[0]);
+				silver[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[0]);
+				silver[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[0]);
 			    if ((int) LanguageContainer.NowLanguage == 0) names[1].text = _enemyData.name_gold;
 			    else names[1].text = _enemyData.name_gold_e;
 
-				bronze[0].CostumeSpawn(LepieCostume.E_Dress.hat, _enemyData.Hat[1]);
-				bronze[1].CostumeSpawn(LepieCostume.E_Dress.cloth, _enemyData.Cloth[1]);
-				bronze[2].CostumeSpawn(LepieCostume.E_Dress.shoes, _enemyData.Shoes[1]);
-				bronze[3].CostumeSpawn(LepieCostume.E_Dress.acc, _enemyData.Acc[1]);
+				bronze[0].CostumeSpawn(E_Dress.hat, _enemyData.Hat[1]);
+				bronze[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[1]);
+				bronze[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[1]);
+				bronze[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[1]);
 			    if ((int) LanguageContainer.NowLanguage == 0) names[2].text = _enemyData.name_silver;
 			    else names[2].text = _enemyData.name_silver_e;
 			}
 			if (secondRank == 1)
 			{
-				bronze[0].CostumeSpawn(LepieCostume.E_Dress.hat, _enemyData.Hat[1]);
-				bronze[1].CostumeSpawn(LepieCostume.E_Dress.cloth, _enemyData.Cloth[1]);
-				bronze[2].CostumeSpawn(LepieCostume.E_Dress.shoes, _enemyData.Shoes[1]);
-				bronze[3].CostumeSpawn(LepieCostume.E_Dress.acc, _enemyData.Acc[1]);
+				bronze[0].CostumeSpawn(E_Dress.hat, _enemyData.Hat[1]);
+				bronze[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[1]);
+				bronze[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[1]);
+				bronze[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[1]);
 			    if ((int) LanguageContainer.NowLanguage == 0) names[2].text = _enemyData.name_silver;
 			    else names[2].text = _enemyData.name_silver_e;
 			}

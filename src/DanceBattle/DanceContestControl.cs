@@ -87,7 +87,7 @@ namespace DanceBattle
 
 
             noticeText.text = "round " + round;
-            if (LanguageContainer.NowLanguage == LanguageName.Korean)
+            if (LanguageContainer.NowLanguage == E_Language.Korea)
             {
                 ui_notice.SetText("춤을 3개 선택하세요!", 0);
             }
@@ -178,7 +178,7 @@ namespace DanceBattle
                 //turn finish
                 if(round == 2 && i == 1)
                 {
-                    if (LanguageContainer.NowLanguage == LanguageName.Korean)
+                    if (LanguageContainer.NowLanguage == E_Language.Korea)
                     {
                         ui_notice.SetText(string.Format("스테이지 {0} 종료!", stage), 0);
                     }
@@ -189,7 +189,7 @@ namespace DanceBattle
                 }
                 else
                 {
-                    if (LanguageContainer.NowLanguage == LanguageName.Korean)
+                    if (LanguageContainer.NowLanguage == E_Language.Korea)
                     {
                         ui_notice.SetText((i + 1) + "세트 종료!", 0);
                     }

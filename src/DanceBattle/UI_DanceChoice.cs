@@ -66,7 +66,7 @@ namespace DanceBattle
 
             scoreText.text = danceData.score.ToString();
 
-            if (LanguageContainer.NowLanguage == E_Language.Korean)
+            if (LanguageContainer.NowLanguage == E_Language.Korea)
                 name.text = danceData.name_k;
             else
                 name.text = danceData.name_e;
@@ -131,7 +131,7 @@ namespace DanceBattle
             name.color = Color.black;
 
             choiceNumText.color = Color.black;
-            if (LanguageContainer.NowLanguage == E_Language.Korean)
+            if (LanguageContainer.NowLanguage == E_Language.Korea)
                 choiceNumText.text = "선택";
             else
                 choiceNumText.text = "Choice";
@@ -151,7 +151,7 @@ namespace DanceBattle
             name.color = Color.black;
 
             choiceNumText.color = Color.black;
-            if (LanguageContainer.NowLanguage == E_Language.Korean)
+            if (LanguageContainer.NowLanguage == E_Language.Korea)
                 choiceNumText.text = "선택";
             else
                 choiceNumText.text = "Choice";
@@ -169,7 +169,7 @@ namespace DanceBattle
             name.color = Color.black;
 
             choiceNumText.color = Color.black;
-            if (LanguageContainer.NowLanguage == E_Language.Korean)
+            if (LanguageContainer.NowLanguage == E_Language.Korea)
                 choiceNumText.text = "선택";
             else
                 choiceNumText.text = "Choice";

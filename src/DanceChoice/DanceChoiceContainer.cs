@@ -2,15 +2,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using DanceBattle;
-using UIAnimation;
 using System;
 using System.Text;
 using System.Collections.Generic;
 using System.Linq;
-using DanceShop;
 using DanceContainer;
 using CodeStage.AntiCheat.ObscuredTypes;
-using LocalizeString;
 
 namespace DanceChoice
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DanceContainer;
-using LocalizeString;
 
 namespace DanceChoice
 {

@@ -21,7 +21,7 @@ namespace Home
 
             while (true)
             {
-                if (LanguageContainer.NowLanguage == E_Language.Korean)
+                if (LanguageContainer.NowLanguage == E_Language.Korea)
                     scriptText.text = LepieScriptDataContainer.GetRandomScript().script_k;
                 else
                     scriptText.text = LepieScriptDataContainer.GetRandomScript().script_e;

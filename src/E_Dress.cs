@@ -1,0 +1,7 @@
+public enum E_Dress
+{
+    hat,
+    cloth,
+    shoes,
+    acc
+}

@@ -1,0 +1,7 @@
+public enum E_NoteType
+{
+    Touch,
+    Touch_Front,
+    Drag_1,
+    Drag_2
+}

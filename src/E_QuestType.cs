@@ -1,0 +1,19 @@
+public enum E_QuestType
+{
+    Buy_Hat,
+    Buy_Cloth,
+    Buy_Shoes,
+    Buy_Acc,
+    Ticket_Minus,
+    Lesson_Success,
+    Contest_Try,
+    Contest_Gold,
+    Costume_Bonus_Try,
+    Dance_Bonus_Try,
+    Get_Dance,
+    Get_DanceBonus_1,
+    Get_DanceBonus_2,
+    Get_DanceBonus_3,
+    Get_DanceBonus_4,
+    Get_DanceBonus_5
+}

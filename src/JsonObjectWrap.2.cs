@@ -1,7 +1,0 @@
-using CodeStage.AntiCheat.ObscuredTypes;
-
-[System.Serializable]  
-public class JsonObjectWrap<T>  
-{  
-    public T[] Items;  
-}
