@@ -7,10 +7,6 @@ namespace UnityEngine
         {
         }
 
-        public static void LogWarning(object _message)
-        {
-        }
-
         public static void LogError(object _message)
         {
         }

@@ -11,9 +11,9 @@ namespace UnityEngine
             return Host.StartRoutine(this, _routine);
         }
 
-        public Coroutine StartCoroutine(string _methodName)
+        // Unity stops by name only what was started by name (StartCoroutine(string)), which this game never does
+        public void StopCoroutine(string _methodName)
         {
-            return StartCoroutine((IEnumerator)Lifecycle.Call(this, _methodName));
         }
 
         public void StopCoroutine(Coroutine _routine)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's ParticleSystem: Play starts it and Stop stops it (isPlaying); no particle is drawn.
+// Stand-in for Unity's ParticleSystem: Play starts it (isPlaying); no particle is drawn.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
@@ -8,11 +8,6 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 }

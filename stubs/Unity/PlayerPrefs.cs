@@ -34,11 +34,6 @@ namespace UnityEngine
             return values.ContainsKey(_key);
         }
 
-        public static void DeleteKey(string _key)
-        {
-            values.Remove(_key);
-        }
-
         public static void DeleteAll()
         {
             values.Clear();
