@@ -25,17 +25,9 @@ public static class Program
         Host.RunUntil(() =>
         {
             SoloScene.TapSmallestRings(rhythm);
-            foreach (RhythmGameText judgement in solo.transform.root.GetComponentsInChildren<RhythmGameText>(true))
+            foreach (string judgement in SoloScene.NewJudgements(rhythm, shown))
             {
-                Text text = (Text)SceneBuilder.Get(judgement, "text");
-                if (judgement.gameObject.activeInHierarchy && shown.Add(text))
-                {
-                    Console.WriteLine("  " + text.text);
-                }
-                else if (!judgement.gameObject.activeInHierarchy)
-                {
-                    shown.Remove(text);
-                }
+                Console.WriteLine("  " + judgement);
             }
             return clear.gameObject.activeInHierarchy || fail.gameObject.activeInHierarchy;
         });

@@ -172,4 +172,23 @@ public static class SoloScene
         }
         return tapped;
     }
+
+    // 화면 : 이번 프레임에 새로 나타난 판정 글자들 (shown 은 보이는 중인 글자)
+    public static List<string> NewJudgements(Component _screen, HashSet<Text> _shown)
+    {
+        List<string> judgements = new List<string>();
+        foreach (RhythmGameText judgement in _screen.transform.root.GetComponentsInChildren<RhythmGameText>(true))
+        {
+            Text text = (Text)Get(judgement, "text");
+            if (!judgement.gameObject.activeInHierarchy)
+            {
+                _shown.Remove(text);
+            }
+            else if (_shown.Add(text))
+            {
+                judgements.Add(text.text);
+            }
+        }
+        return judgements;
+    }
 }
