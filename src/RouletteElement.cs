@@ -95,7 +95,7 @@ public class RouletteElement : MonoBehaviour
         while (true)
         {
             tresult = m_dressDatas[UnityEngine.Random.Range(0, m_dressDatas.Length)].num;
-            if (tresult == 0 || tresult > 1000)
+            if (tresult % 250 == 0 || tresult > 1000)
             {
 
             }
