@@ -391,4 +391,361 @@ public static class Screens
         return element;
     }
     #endregion
+
+    #region Battle and tutorials (J13-J15)
+    // 1:1 배틀 : 30 초 타이머 , 두 레피의 상태 , 터치 리듬게임 (춤 201-203) , 결과 둘
+    public static DanceBattle.DanceBattleControl Battle()
+    {
+        GameObject root = Root("DanceBattle");
+        LepieDanceTest me = SoloScene.Lepie(root);
+        DanceBattle.DanceBattleControl battle = Add<DanceBattle.DanceBattleControl>(root, "DanceBattleControl");
+        Set(battle, "danceChoiceControl", Add<DanceBattle.DanceChoiceControl>(root, "DanceChoiceControl"));
+        Set(battle, "rhytymGameControl", SoloScene.RhythmGame(root, me, Many(3, i => SoloScene.TouchPattern(201 + i))));
+        Set(battle, "noticeText", Text(root, "RoundText"));
+        Set(battle, "timer", Set(Add<Timer>(root, "Timer"), "timeText", Text(root, "TimeText")));
+        Set(battle, "battleLepieStates", Many(2, i =>
+        {
+            BattleLepieState state = Add<BattleLepieState>(root, "LepieState" + i);
+            Set(state, "readyIcon", Child(state.gameObject, "ReadyIcon"));
+            return Set(state, "scoreText", Text(state.gameObject, "ScoreText"));
+        }));
+        Set(battle, "winResult", ContestResult(root, "WinResult", true));
+        Set(battle, "loseResult", ContestResult(root, "LoseResult", false));
+        Set(battle, "danceBattleUI", BattleUI(root));
+        Set(battle, "lepieDance", new[] { SoloScene.Lepie(Child(root, "Enemy")), me });
+        Set(battle, "cameraAnimator", Animator(root, "CameraAnimator"));
+        root.SetActive(true);
+        return battle;
+    }
+
+    // 터치 리듬게임이 끝날 때까지 링이 작아진 노트를 친다
+    public static void TapUntilDone(NewRhythmControl _rhythm)
+    {
+        Host.RunUntil(() => _rhythm.IsPlaying, 40);
+        Host.RunUntil(() => SoloScene.TapSmallestRings(_rhythm) < 0 || !_rhythm.IsPlaying);
+    }
+
+    // 물고기 바 리듬게임 (부르는 곳이 없어 여기서 RhytymGameLogic(1, 2, 3) 을 시작) : 패턴 자리 셋 , 물고기 바 , 점수와 풀의 글자
+    public static RhytymGameControl FishBarGame(bool _longNotes)
+    {
+        GameObject root = Root("FishBarGame");
+        RhytymGameControl control = root.AddComponent<RhytymGameControl>();
+        Transform[] parents = Many(3, i => Child(Child(root, "Patterns" + i), "PatternParent").transform);
+        GameObject fishBar = Child(root, "FishBar");
+        Set(fishBar.AddComponent<RhythmGameBar>(), "incidentalColorsBar", Host.Prefab("IncidentalColorsBar"));
+        fishBar.SetActive(false);
+        RhythmGameScore score = Add<RhythmGameScore>(root, "Score");
+        Set(score, "scoreText", Text(score.gameObject, "ScoreText"));
+        Set(score, "addScoreTextPool", TextPool(score.gameObject, "AddScoreTexts"));
+        Set(score, "textInterval", 40f);
+        Set(control, "rhytymGameAnimator", Animator(root, "RhythmGameAnimator"));
+        Set(control, "rhythmGamePatternAnimators", Many(3, i => parents[i].gameObject.AddComponent<Animator>()));
+        Set(control, "myLepieDance", SoloScene.Lepie(root));
+        Set(control, "rhythmGamePatternParents", parents);
+        Set(control, "rhythmGamePatternPefabs", Many(3, i => FishBarPattern(i + 1, _longNotes)));
+        Set(control, "fishBar", (RectTransform)fishBar.transform);
+        Set(control, "rhythmGameScore", score);
+        Set(control, "ui_Notice", Notice(root));
+        root.SetActive(true);
+        Host.Frame();
+        control.StartCoroutine(control.RhytymGameLogic(new[] { 1, 2, 3 }));
+        Host.Frame();
+        return control;
+    }
+
+    // 패턴 프리팹 : 폭 600 노드 하나에 노트 둘 (x 150 , 450 , 폭 60 , 100 점) , 롱 노트면 누르고 떼는 한 쌍
+    private static RhytymGamePattern FishBarPattern(int _num, bool _longNote)
+    {
+        GameObject prefab = Host.Prefab("FishBarPattern_" + _num);
+        RhytymGamePattern pattern = prefab.AddComponent<RhytymGamePattern>();
+        RhytymGameNode node = Add<RhytymGameNode>(prefab, "Node");
+        ((RectTransform)node.transform).sizeDelta = new Vector2(600, 60);
+        Set(node, "fillImage", Image(node.gameObject, "Fill"));
+        ((Image)Get(node, "fillImage")).fillAmount = 0;
+        Set(node, "speed", 6f);
+        GameObject notes = _longNote ? Child(node.gameObject, "LongNote") : node.gameObject;
+        RhytymGameNote[] pair = Many(2, i =>
+        {
+            RhytymGameNote note = Add<RhytymGameNote>(notes, "Note" + i);
+            note.transform.localPosition = new Vector3(150 + 300 * i, 0, 0);
+            ((RectTransform)note.transform).sizeDelta = new Vector2(60, 60);
+            Set(note, "noteColorImage", note.gameObject.AddComponent<Image>());
+            Set(note, "rhytymGamePattern", pattern);
+            Set(note, "isDownNote", !_longNote || i == 0);
+            return Set(note, "score", 100);
+        });
+        if (_longNote)
+        {
+            Set(pair[0], "linkNote", pair[1]);
+            Set(pair[1], "linkNote", pair[0]);
+            RhythmGameLongNote longNote = Set(notes.AddComponent<RhythmGameLongNote>(), "originNotes", pair);
+            Set(longNote, "missImage", Image(notes, "MissImage"));
+            ((Image)Get(longNote, "missImage")).gameObject.SetActive(false);
+        }
+        return Set(pattern, "rhytymGameNodes", new[] { node });
+    }
+
+    // _node 번째 노드의 막대가 _at 까지 차면 마우스를 누르고 뗀다 (_press 가 아니면 지켜보기만)
+    public static void FishBarPress(RhytymGameControl _game, int _node, float _at, bool _press = true)
+    {
+        Image fill = (Image)Get(_game.GetComponentsInChildren<RhytymGameNode>()[_node], "fillImage");
+        Host.RunUntil(() => fill.fillAmount >= _at);
+        if (_press)
+        {
+            Host.MouseDown();
+            Host.Frame();
+            Host.MouseUp();
+            Host.Frame();
+        }
+    }
+
+    // 판정 / 점수 글자 풀 (꺼진 글자 여섯)
+    public static ObjectPool TextPool(GameObject _parent, string _name)
+    {
+        ObjectPool pool = Add<ObjectPool>(_parent, _name);
+        return Set(pool, "gameObjects", Many(6, i =>
+        {
+            RhythmGameText text = Add<RhythmGameText>(pool.gameObject, "Text" + i);
+            text.gameObject.SetActive(false);
+            return Set(text, "text", text.gameObject.AddComponent<Text>()).gameObject;
+        }));
+    }
+
+    public static UI_Notice Notice(GameObject _parent)
+    {
+        UI_Notice notice = Add<UI_Notice>(_parent, "Notice");
+        Set(notice, "noticeAnimator", notice.gameObject.AddComponent<Animator>());
+        return Set(notice, "noticeText", Text(notice.gameObject, "NoticeText"));
+    }
+
+    // 튜토리얼 솔로 : 노트 하나씩 (판정 2 초) , 말풍선 넷 , 결과 카드 셋 (누르면 OpenCardSetting) , 끝 버튼 (ToHome)
+    public static TutorialSolo TutorialSolo()
+    {
+        GameObject root = Root("TutorialSolo");
+        NewRhythmScore score = Add<NewRhythmScore>(root, "Score");
+        Set(score, "scoreText", Text(root, "ScoreText"));
+        Set(score, "judgementTextPool", TextPool(root, "JudgementTexts"));
+        GameObject particle = Host.Prefab("Particle");
+        NewNote[] notes = Many(3, i => SoloScene.Note<NewNote>(root, "Note" + i, E_NoteType.Touch, particle));
+        TutorialLongTouchNote longNote = SoloScene.Note<TutorialLongTouchNote>(root, "LongNote", E_NoteType.Touch, particle);
+        Set(longNote, "stateImage", Image(longNote.gameObject, "State"));
+        GameObject drag = Child(root, "Drag");
+        drag.SetActive(false);
+        NewDragNote dragNote = Add<NewDragNote>(drag, "DragNote");
+        Set(dragNote, "slider", Add<Slider>(dragNote.gameObject, "Slider"));
+        Set(dragNote, "sliderRecttrasform", Child(dragNote.gameObject, "SliderRect").transform);
+        Set(dragNote, "guardRect", Child(dragNote.gameObject, "Guard").transform);
+        Set(dragNote, "backgroundFillImage", Image(dragNote.gameObject, "Fill"));
+        Add<Mask>(dragNote.gameObject, "Mask");
+        Set(dragNote, "judgementTime", new[] { 2f, 2f });
+        Set(dragNote, "dragNote", Many(2, i => Set(SoloScene.Note<NewNote>(dragNote.gameObject, "DragNote" + i, i == 0 ? E_NoteType.Drag_1 : E_NoteType.Drag_2, particle), "dragNote", dragNote)));
+        foreach (NewNote note in root.GetComponentsInChildren<NewNote>(true))
+        {
+            Set(note, "judgementTime", 2f);
+        }
+
+        GameObject results = Child(Child(root, "ResultPanel"), "Results");
+        results.transform.parent.gameObject.SetActive(false);
+        TutorialSoloResult result = Add<TutorialSoloResult>(results, "TutorialSoloResult");
+        result.gameObject.SetActive(false);
+        Set(result, "cards", Many(3, i =>
+        {
+            Card card = SoloScene.Card(result.gameObject, "Card" + i);
+            card.gameObject.AddComponent<Button>().onClick.AddListener(() => result.OpenCardSetting(i));
+            return card;
+        }));
+        Set(result, "soloClearAnimator", Animator(result.gameObject, "SoloClearAnimator"));
+        Set(result, "cardsAnimator", Animator(result.gameObject, "CardsAnimator"));
+        Button endButton = Add<Button>(result.gameObject, "EndButton");
+        endButton.onClick.AddListener(result.ToHome);
+        endButton.gameObject.SetActive(false);
+        Set(result, "endButton", endButton.gameObject);
+        Set(result, "pearText", Text(result.gameObject, "PearText"));
+
+        TutorialSolo solo = Add<TutorialSolo>(root, "TutorialSolo");
+        Set(solo, "ui_notice", Notice(root));
+        Set(solo, "soloResult_Clear", result);
+        Set(solo, "lepieDance", SoloScene.Lepie(root));
+        Set(solo, "topAnimator", Animator(root, "TopAnimator"));
+        Set(solo, "cameraAnimator", Animator(root, "CameraAnimator"));
+        Set(solo, "fade", Set(Add<UI_Fade>(root, "Fade"), "fadeImage", Image(root, "FadeImage")));
+        Set(solo, "normalNote", notes[0]);
+        Set(solo, "doubleNote", new[] { notes[1], notes[2] });
+        Set(solo, "dragNote", dragNote);
+        Set(solo, "longNote", longNote);
+        Set(solo, "nextButton", Child(root, "NextButton"));
+        Set(solo, "notTouchFade", Child(root, "NotTouchFade"));
+        Set(solo, "bubble", Many(4, i => Child(root, "Bubble" + i)));
+        foreach (GameObject bubble in (GameObject[])Get(solo, "bubble"))
+        {
+            bubble.SetActive(false);
+        }
+        root.SetActive(true);
+        return solo;
+    }
+
+    // 튜토리얼 대회 : 춤 고르기 (덱의 춤 버튼 , 춤 버튼이 StartRhythmGame) , 점수 바 , 순위의 레피들 , 배경 , 터치 리듬게임 (춤 1-6) , 결과 둘
+    public static TutorialDanceBattle TutorialBattle()
+    {
+        GameObject root = Root("TutorialDanceBattle");
+        LepieDanceTest me = SoloScene.Lepie(root);
+        DanceBattle.DanceChoiceControl choice = Add<DanceBattle.DanceChoiceControl>(root, "DanceChoiceControl");
+        Set(choice, "danceChoiceButtonOrigin", DanceChoiceButtonPrefab());
+        Set(choice, "danceCoiceButtonParent", choice.transform);
+        Button danceButton = Add<Button>(root, "DanceButton");
+        Set(choice, "danceButton", danceButton);
+        Set(choice, "danceButtonText", Text(root, "DanceButtonText"));
+        Set(choice, "danceChoiceAnimator", Animator(root, "DanceChoiceAnimator"));
+        Set(choice, "choicedDanceIcon", Set(Add<ChoicedDanceIcon>(root, "ChoicedDanceIcon"), "icons", Images(root, "ChoicedIcon", 3)));
+        Set(choice, "danceIconsBackground", Image(root, "IconsBackground"));
+
+        ContestScoreBar bar = Add<ContestScoreBar>(root, "ContestScoreBar");
+        Set(bar, "fillRect", Child(bar.gameObject, "Fill").transform);
+        foreach (string medal in new[] { "bronzeMedal", "silverMedal", "goldMedal" })
+        {
+            Set(bar, medal, Add<UI_BBoing>(bar.gameObject, medal).gameObject.AddComponent<Image>());
+        }
+        Set(bar, "fakeFillRect", Image(bar.gameObject, "FakeFill"));
+        Set(bar, "animator", bar.gameObject.AddComponent<Animator>());
+        Set(bar, "goalScore", Texts(bar.gameObject, "GoalScore", 3));
+        Set(bar, "danceChoiceControl", choice);
+
+        DanceBattle.ContestRanker ranker = Add<DanceBattle.ContestRanker>(root, "ContestRanker");
+        LepieDanceTest[] rivals = Many(3, i => SoloScene.Lepie(Child(root, "Rival" + i)));
+        string[] ranks = { "gold", "silver", "bronze" };
+        for (int i = 0; i < 3; i++)
+        {
+            LepieDanceTest rival = rivals[i];
+            Set(ranker, ranks[i], Many(4, p =>
+            {
+                LepieCostumeSpawner spawner = Add<LepieCostumeSpawner>(rival.gameObject, "Part" + p);
+                Set(spawner, "e_lepieParts", (E_LepieParts)(p + 1));
+                Set(spawner, "prefabs", new GameObject[0]);
+                return Set(spawner, "lepieDance", rival);
+            }));
+        }
+        Set(ranker, "lepies", rivals);
+        Set(ranker, "names", Texts(root, "RankerName", 3));
+        Set(ranker, "me", me);
+
+        DanceBattle.ContestBackground background = Add<DanceBattle.ContestBackground>(root, "ContestBackground");
+        Set(background, "background", Child(background.gameObject, "Background"));
+        Set(background, "stageBackgrounds", Many(3, i => Child(background.gameObject, "StageBackground" + i)));
+        Set(background, "rankFloor", Child(background.gameObject, "RankFloor"));
+
+        TutorialDanceBattle tutorial = Add<TutorialDanceBattle>(root, "TutorialDanceBattle");
+        Set(tutorial, "danceChoiceControl", choice);
+        Set(tutorial, "rhytymGameControl", SoloScene.RhythmGame(root, me, Many(6, i => SoloScene.TouchPattern(i + 1))));
+        Set(tutorial, "contestScoreBar", bar);
+        Set(tutorial, "noticeText", Text(root, "RoundText"));
+        Set(tutorial, "ui_notice", Notice(root));
+        Set(tutorial, "danceBattleUI", BattleUI(root));
+        Set(tutorial, "winResult", ContestResult(root, "WinResult", true));
+        Set(tutorial, "loseResult", ContestResult(root, "LoseResult", false));
+        Set(tutorial, "background", background);
+        Set(tutorial, "contestRanker", ranker);
+        Set(tutorial, "cameraAnimator", Animator(root, "CameraAnimator"));
+        Set(tutorial, "fade", Set(Add<UI_Fade>(root, "Fade"), "fadeImage", Image(root, "FadeImage")));
+        danceButton.onClick.AddListener(tutorial.StartRhythmGame);
+        root.SetActive(true);
+        return tutorial;
+    }
+
+    // 대회의 춤 고르기 버튼 프리팹 (UI_DanceChoice)
+    public static DanceBattle.UI_DanceChoice DanceChoiceButtonPrefab()
+    {
+        GameObject go = Host.Prefab("UI_DanceChoice");
+        DanceBattle.UI_DanceChoice button = go.AddComponent<DanceBattle.UI_DanceChoice>();
+        Set(button, "button", Add<Button>(go, "Button"));
+        Set(button, "deChoiceButton", Add<Button>(go, "DeChoiceButton"));
+        foreach (string image in new[] { "danceIcon", "enemyChoice", "lockBack", "lockIcon" })
+        {
+            Set(button, image, Image(go, image));
+        }
+        foreach (string text in new[] { "name", "choiceNumText", "scoreText" })
+        {
+            Set(button, text, Text(go, text));
+        }
+        Set(button, "ui_Stars", SoloScene.Stars(go, "Stars"));
+        return Set(button, "toggle", Add<Toggle>(go, "Toggle"));
+    }
+
+    public static DanceBattleUI BattleUI(GameObject _parent)
+    {
+        DanceBattleUI ui = Add<DanceBattleUI>(_parent, "DanceBattleUI");
+        foreach (string animator in new[] { "danceChoiceAnimator", "rhythmGameAnimator", "rhythmGameScoreBarAnimator" })
+        {
+            Set(ui, animator, Animator(ui.gameObject, animator));
+        }
+        return ui;
+    }
+
+    // 대회 결과 화면 (꺼진 채)
+    public static DanceBattleResult ContestResult(GameObject _parent, string _name, bool _win)
+    {
+        DanceBattleResult result = Add<DanceBattleResult>(_parent, _name);
+        GameObject go = result.gameObject;
+        go.SetActive(false);
+        foreach (string score in new[] { "scoreText", "costumeBonusText", "skillBonusText" })
+        {
+            Set(result, score, Set(Add<UI_ScoreText>(go, score), "scoreText", Text(go, score + "Text")));
+        }
+        foreach (string text in new[] { "myScoreText", "pearText", "ticketText", "costumeBonusKindText" })
+        {
+            Set(result, text, Text(go, text));
+        }
+        Set(result, "medalImage", Images(go, "Medal", 2));
+        Set(result, "medalSprite", Many(3, i => Sprite("Medal" + i)));
+        Set(result, "costumebonusIcon", Image(go, "CostumeBonusIcon"));
+        Set(result, "animator", go.AddComponent<Animator>());
+        return Set(result, "win", _win);
+    }
+
+    // 튜토리얼 홈 4 : 춤 버튼 하나 ("2") 와 그 컨테이너 , 고르기 안내(pick)와 연습 안내(prac)
+    public static Tutorial4 Tutorial4(out Home.DanceChoiceButton _danceButton)
+    {
+        GameObject root = Root("TutorialMain_4");
+        UI_ScrollTagList tags = Add<UI_ScrollTagList>(root, "StarTabs");
+        Set(tags, "ui_Tags", Many(5, i =>
+        {
+            UI_ScrollTag tag = Add<UI_ScrollTag>(tags.gameObject, "Tab" + i);
+            Set(tag, "tagButton", tag.gameObject.AddComponent<Button>());
+            return Set(tag, "buttonIndexImage", Image(tag.gameObject, "Index"));
+        }));
+        Home.DanceChoiceButtonContainer container = Add<Home.DanceChoiceButtonContainer>(root, "DanceButtons");
+        Set(container, "lepieDance", SoloScene.Lepie(root));
+        Set(container, "practiceButton", Add<UI_BBoing>(root, "PracticeButton").gameObject.AddComponent<Button>());
+        Set(container, "uI_ScrollTagList", tags);
+        _danceButton = Add<Home.DanceChoiceButton>(container.gameObject, "2");
+        GameObject go = _danceButton.gameObject;
+        Set(_danceButton, "choiceButtonContainer", container);
+        Set(_danceButton, "buttonName", Text(go, "Name"));
+        Set(_danceButton, "score", Text(go, "Score"));
+        foreach (string image in new[] { "outLine", "buttonIcon", "choicedImage" })
+        {
+            Set(_danceButton, image, Image(go, image));
+        }
+        foreach (string icon in new[] { "getIcon", "inappText", "inappIcon" })
+        {
+            Set(_danceButton, icon, Child(go, icon));
+        }
+        Tutorial4 tutorial = Add<Tutorial4>(root, "Tutorial4");
+        Set(tutorial, "pick", Child(root, "Pick"));
+        Set(tutorial, "prac", Child(root, "Practice"));
+        ((GameObject)Get(tutorial, "prac")).SetActive(false);
+        Set(tutorial, "dressChoiceButton", _danceButton);
+        root.SetActive(true);
+        return tutorial;
+    }
+
+    // 튜토리얼 안내 오브젝트 하나를 새로 켜서 시작한 뒤 보이는지
+    public static bool TutorialObjShown()
+    {
+        GameObject root = Root("TutorialObj");
+        CheckTutorialObj obj = Add<CheckTutorialObj>(root, "CheckTutorialObj");
+        root.SetActive(true);
+        Host.Frame();
+        return obj.gameObject.activeSelf;
+    }
+    #endregion
 }
