@@ -33,11 +33,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type _type)
-        {
-            return owner.GetComponent(_type);
-        }
-
         public T[] GetComponents<T>()
         {
             return owner.GetComponents<T>();

@@ -11,21 +11,13 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] private readonly Transform transformValue;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string _name, params Type[] _components)
+        public GameObject(string _name)
         {
             name = _name;
             transformValue = new RectTransform();
             transformValue.Attach(this);
             components.Add(transformValue);
             Host.AddRoot(this);
-            foreach (Type type in _components)
-            {
-                AddComponent(type);
-            }
         }
 
         public Transform transform

@@ -29,7 +29,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double time;
-            public float repeat;
         }
 
         // 새 세계: 모든 오브젝트와 시간, 입력을 지운다
@@ -46,7 +45,6 @@ namespace UnityEngine
             nextDown.Clear();
             nextUp.Clear();
             nextKeys.Clear();
-            Input.buttonsHeld.Clear();
             ClearInput();
             prefabs = null;
             now = 0;
@@ -142,14 +140,7 @@ namespace UnityEngine
             {
                 if (invocation.time <= now + 1e-6 && invokes.Contains(invocation))
                 {
-                    if (invocation.repeat >= 0 && invocation.owner != null)
-                    {
-                        invocation.time += Math.Max(invocation.repeat, 1e-4);
-                    }
-                    else
-                    {
-                        invokes.Remove(invocation);
-                    }
+                    invokes.Remove(invocation);
                     if (invocation.owner != null)
                     {
                         Lifecycle.Call(invocation.owner, invocation.method);
@@ -194,9 +185,7 @@ namespace UnityEngine
         private static void ApplyInput()
         {
             Input.buttonsDown.UnionWith(nextDown);
-            Input.buttonsHeld.UnionWith(nextDown);
             Input.buttonsUp.UnionWith(nextUp);
-            Input.buttonsHeld.ExceptWith(nextUp);
             Input.keysDown.UnionWith(nextKeys);
             nextDown.Clear();
             nextUp.Clear();
@@ -208,20 +197,6 @@ namespace UnityEngine
             Input.buttonsDown.Clear();
             Input.buttonsUp.Clear();
             Input.keysDown.Clear();
-        }
-
-        internal static IEnumerable<GameObject> SceneObjects()
-        {
-            foreach (GameObject root in roots.ToArray())
-            {
-                if (root != prefabs)
-                {
-                    foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
-                    {
-                        yield return t.gameObject;
-                    }
-                }
-            }
         }
 
         internal static void AddRoot(GameObject _go)
@@ -360,7 +335,7 @@ namespace UnityEngine
                 Lifecycle.Call(behaviour, "OnDestroy");
                 awake.Remove(behaviour);
                 enabled.Remove(behaviour);
-                CancelInvoke(behaviour, null);
+                CancelInvoke(behaviour);
             }
             _component.destroyed = true;
         }
@@ -439,24 +414,18 @@ namespace UnityEngine
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour _owner, string _method, float _time, float _repeat)
+        internal static void AddInvoke(MonoBehaviour _owner, string _method, float _time)
         {
             Invocation invocation = new Invocation();
             invocation.owner = _owner;
             invocation.method = _method;
             invocation.time = now + _time;
-            invocation.repeat = _repeat;
             invokes.Add(invocation);
         }
 
-        internal static void CancelInvoke(MonoBehaviour _owner, string _method)
+        private static void CancelInvoke(MonoBehaviour _owner)
         {
-            invokes.RemoveAll(i => i.owner == (object)_owner && (_method == null || i.method == _method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour _owner, string _method)
-        {
-            return invokes.Exists(i => i.owner == (object)_owner && i.method == _method);
+            invokes.RemoveAll(i => i.owner == (object)_owner);
         }
     }
 }

@@ -6,26 +6,18 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Escape = 27,
-        Space = 32
+        Escape = 27
     }
 
     public static class Input
     {
         internal static readonly HashSet<int> buttonsDown = new HashSet<int>();
-        internal static readonly HashSet<int> buttonsHeld = new HashSet<int>();
         internal static readonly HashSet<int> buttonsUp = new HashSet<int>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        public static Vector3 mousePosition;
 
         public static bool GetMouseButtonDown(int _button)
         {
             return buttonsDown.Contains(_button);
-        }
-
-        public static bool GetMouseButton(int _button)
-        {
-            return buttonsHeld.Contains(_button);
         }
 
         public static bool GetMouseButtonUp(int _button)

@@ -22,11 +22,6 @@ namespace UnityEngine
             return _value < _min ? _min : _value > _max ? _max : _value;
         }
 
-        public static int Clamp(int _value, int _min, int _max)
-        {
-            return _value < _min ? _min : _value > _max ? _max : _value;
-        }
-
         public static float Pow(float _f, float _p)
         {
             return (float)Math.Pow(_f, _p);
@@ -37,34 +32,14 @@ namespace UnityEngine
             return (float)Math.Round(_f, MidpointRounding.ToEven);
         }
 
-        public static int RoundToInt(float _f)
-        {
-            return (int)Round(_f);
-        }
-
         public static float Abs(float _f)
         {
             return Math.Abs(_f);
         }
 
-        public static int Abs(int _value)
-        {
-            return Math.Abs(_value);
-        }
-
         public static float Sin(float _f)
         {
             return (float)Math.Sin(_f);
-        }
-
-        public static float Min(float _a, float _b)
-        {
-            return Math.Min(_a, _b);
-        }
-
-        public static float Max(float _a, float _b)
-        {
-            return Math.Max(_a, _b);
         }
     }
 }

@@ -36,32 +36,7 @@ namespace UnityEngine
 
         public void Invoke(string _methodName, float _time)
         {
-            Host.AddInvoke(this, _methodName, _time, -1);
-        }
-
-        public void InvokeRepeating(string _methodName, float _time, float _repeatRate)
-        {
-            Host.AddInvoke(this, _methodName, _time, _repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Host.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string _methodName)
-        {
-            Host.CancelInvoke(this, _methodName);
-        }
-
-        public bool IsInvoking(string _methodName)
-        {
-            return Host.IsInvoking(this, _methodName);
-        }
-
-        public static void print(object _message)
-        {
-            Debug.Log(_message);
+            Host.AddInvoke(this, _methodName, _time);
         }
     }
 }

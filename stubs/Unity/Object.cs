@@ -93,14 +93,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DestroyImmediate(Object _object)
-        {
-            if (_object != null)
-            {
-                Host.DestroyNow(_object);
-            }
-        }
-
         public static void DontDestroyOnLoad(Object _object)
         {
             GameObject go = _object is Component ? ((Component)_object).gameObject : _object as GameObject;
@@ -108,19 +100,6 @@ namespace UnityEngine
             {
                 go.transform.root.gameObject.keepOnLoad = true;
             }
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Host.SceneObjects())
-            {
-                T found = go.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
         }
     }
 }

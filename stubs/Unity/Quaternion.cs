@@ -41,24 +41,6 @@ namespace UnityEngine
             return new Quaternion(_x * s, _y * s, _z * s, (float)Math.Cos(half));
         }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                double sinX = 2 * (w * x - y * z);
-                double ex = Math.Abs(sinX) >= 1 ? Math.PI / 2 * Math.Sign(sinX) : Math.Asin(sinX);
-                double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-                double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-                return new Vector3(Degree(ex), Degree(ey), Degree(ez));
-            }
-        }
-
-        private static float Degree(double _radian)
-        {
-            double d = _radian * 180 / Math.PI;
-            return (float)(d < 0 ? d + 360 : d);
-        }
-
         public static Quaternion Inverse(Quaternion _q)
         {
             return new Quaternion(-_q.x, -_q.y, -_q.z, _q.w);

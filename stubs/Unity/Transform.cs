@@ -1,12 +1,11 @@
 // Stand-in for Unity's Transform and RectTransform: the hierarchy (children in sibling order) and plain positions
 // (a world position is the parent's plus the local one; no rendering).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [SerializeField] private Vector3 m_LocalPosition;
         [SerializeField] private Quaternion m_LocalRotation = Quaternion.identity;
@@ -73,11 +72,6 @@ namespace UnityEngine
             return children[_index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return parentValue == null ? 0 : parentValue.children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int _index)
         {
             if (parentValue != null)
@@ -92,19 +86,9 @@ namespace UnityEngine
             SetSiblingIndex(int.MaxValue);
         }
 
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
         public Transform Find(string _name)
         {
             return children.Find(c => c.name == _name);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
         }
 
         public Vector3 localPosition
@@ -119,28 +103,10 @@ namespace UnityEngine
             set { m_LocalPosition = parentValue == null ? value : value - parentValue.position; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
-        }
-
         public Quaternion rotation
         {
             get { return parentValue == null ? m_LocalRotation : parentValue.rotation * m_LocalRotation; }
             set { m_LocalRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return m_LocalRotation.eulerAngles; }
-            set { m_LocalRotation = Quaternion.Euler(value); }
         }
 
         public Vector3 localScale
@@ -152,11 +118,6 @@ namespace UnityEngine
         public Vector3 right
         {
             get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
         }
 
         public void Rotate(Vector3 _eulers)
@@ -178,12 +139,6 @@ namespace UnityEngine
         {
             get { return m_SizeDelta; }
             set { m_SizeDelta = value; }
-        }
-
-        public Vector2 anchoredPosition
-        {
-            get { return localPosition; }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
         public Rect rect

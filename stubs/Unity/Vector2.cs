@@ -18,9 +18,7 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 one { get { return new Vector2(1, 1); } }
         public static Vector2 up { get { return new Vector2(0, 1); } }
-        public static Vector2 down { get { return new Vector2(0, -1); } }
         public static Vector2 right { get { return new Vector2(1, 0); } }
-        public static Vector2 left { get { return new Vector2(-1, 0); } }
 
         public float magnitude
         {
@@ -31,11 +29,6 @@ namespace UnityEngine
         {
             _t = Mathf.Clamp01(_t);
             return _a + (_b - _a) * _t;
-        }
-
-        public static float Distance(Vector2 _a, Vector2 _b)
-        {
-            return (_a - _b).magnitude;
         }
 
         public static implicit operator Vector3(Vector2 _v) { return new Vector3(_v.x, _v.y, 0); }

@@ -24,10 +24,7 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         public float magnitude
         {
@@ -38,11 +35,6 @@ namespace UnityEngine
         {
             _t = Mathf.Clamp01(_t);
             return _a + (_b - _a) * _t;
-        }
-
-        public static float Distance(Vector3 _a, Vector3 _b)
-        {
-            return (_a - _b).magnitude;
         }
 
         public static Vector3 operator +(Vector3 _a, Vector3 _b) { return new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z); }
