@@ -748,4 +748,211 @@ public static class Screens
         return obj.gameObject.activeSelf;
     }
     #endregion
+
+    #region Home (J6, J7, J16-J18)
+    // 탭 목록 : 고른 탭의 버튼만 눌리지 않는다
+    public static UI_ScrollTagList TagList(GameObject _parent, int _count)
+    {
+        UI_ScrollTagList tabs = Add<UI_ScrollTagList>(_parent, "Tabs");
+        return Set(tabs, "ui_Tags", Many(_count, i =>
+        {
+            UI_ScrollTag tab = Add<UI_ScrollTag>(tabs.gameObject, "Tab" + i);
+            Set(tab, "tagButton", Add<Button>(tab.gameObject, "Button"));
+            return Set(tab, "buttonIndexImage", Image(tab.gameObject, "Index"));
+        }));
+    }
+
+    // 아이콘 : 데이터의 춤과 옷마다 "Dance_101" , "Hat_2" 같은 이름의 스프라이트
+    public static IconContainer Icons(GameObject _parent)
+    {
+        IconContainer icons = Add<IconContainer>(_parent, "Icons");
+        Set(icons, "danceIcons", Array.ConvertAll(DanceDataContainer.danceData.Items, d => Sprite("Dance_" + d.num)));
+        Set(icons, "hatIcons", Array.ConvertAll(DressDataContainer.hatData.Items, d => Sprite("Hat_" + d.num)));
+        Set(icons, "clothIcons", Array.ConvertAll(DressDataContainer.clothData.Items, d => Sprite("Cloth_" + d.num)));
+        Set(icons, "shoesIcons", Array.ConvertAll(DressDataContainer.shoesData.Items, d => Sprite("Shoes_" + d.num)));
+        Set(icons, "accIcons", Array.ConvertAll(DressDataContainer.accData.Items, d => Sprite("Acc_" + d.num)));
+        return Set(icons, "skillIcons", new Sprite[0]);
+    }
+
+    // 홈의 고르기 버튼 (오브젝트 이름이 춤이나 옷의 번호)
+    public static T ChoiceButton<T>(Home.ChoiceButtonContainer _container, int _num) where T : Home.ChoiceButton
+    {
+        T button = Add<T>(_container.gameObject, _num.ToString());
+        GameObject go = button.gameObject;
+        Set(button, "choiceButtonContainer", _container);
+        Set(button, "buttonName", Text(go, "Name"));
+        Set(button, "outLine", Image(go, "OutLine"));
+        Set(button, "buttonIcon", Image(go, "Icon"));
+        return Set(button, "choicedImage", Image(go, "Choiced"));
+    }
+
+    // 레피의 옷 파츠 넷 : 파츠마다 1 ~ 30 번 옷 프리팹 ("Hat_001" , "Cloth_251" ...) , 춤을 따라 추는 Animator
+    public static LepieCostumeSpawner[] Costumes(LepieDanceTest _lepie, bool _isMe)
+    {
+        return Many(4, i =>
+        {
+            E_LepieParts part = (E_LepieParts)(i + 1);
+            LepieCostumeSpawner spawner = Add<LepieCostumeSpawner>(_lepie.gameObject, part.ToString());
+            Set(spawner, "e_lepieParts", part);
+            Set(spawner, "lepieDance", _lepie);
+            Set(spawner, "isMe", _isMe);
+            return Set(spawner, "prefabs", Many(30, n =>
+            {
+                GameObject prefab = Host.Prefab(part + "_" + (250 * i + n + 1).ToString("000"));
+                prefab.AddComponent<Animator>();
+                return prefab;
+            }));
+        });
+    }
+
+    // 홈의 춤 고르기 : 춤 버튼들 (인앱 춤 , 1000 넘는 버튼만 상점으로) , 연습 버튼 , 춤 카드 , 별 탭
+    public static Home.DanceChoiceButtonContainer DanceScreen(out Home.ToInApp _toInApp, params int[] _dances)
+    {
+        GameObject root = Root("Main");
+        Icons(root);
+        _toInApp = ToInApp(root);
+        Home.DanceChoiceButtonContainer container = Add<Home.DanceChoiceButtonContainer>(root, "DanceChoiceButtonContainer");
+        Button practice = Add<Button>(root, "Practice");
+        practice.gameObject.AddComponent<UI_BBoing>();
+        practice.onClick.AddListener(container.Practice);
+        DanceIndexPopup card = Add<DanceIndexPopup>(root, "DanceIndexPopup");
+        card.gameObject.SetActive(false);
+        Set(card, "nameText", Text(card.gameObject, "Name"));
+        Set(card, "scoreText", Text(card.gameObject, "Score"));
+        Set(card, "stars", SoloScene.Stars(card.gameObject, "Stars"));
+        Set(card, "icon", Image(card.gameObject, "Icon"));
+        Set(container, "lepieDance", SoloScene.Lepie(root));
+        Set(container, "practiceButton", practice);
+        Set(container, "danceIndexPopup", card);
+        Set(container, "uI_ScrollTagList", TagList(root, 5));
+        foreach (int dance in _dances)
+        {
+            Home.DanceChoiceButton button = ChoiceButton<Home.DanceChoiceButton>(container, dance);
+            Set(button, "score", Text(button.gameObject, "Score"));
+            Set(button, "getIcon", Child(button.gameObject, "GetIcon"));
+            Set(button, "inappText", Child(button.gameObject, "InAppText"));
+            Set(button, "inappIcon", Child(button.gameObject, "InAppIcon"));
+            Set(button, "toInApp", dance > 1000 ? _toInApp : null);
+        }
+        root.SetActive(true);
+        Host.Frame();
+        return container;
+    }
+
+    // 춤 연습 씬 : 솔로와 같은 리듬게임
+    public static DancePracticeControl Practice()
+    {
+        GameObject root = Root("DancePractice");
+        NewRhythmControl rhythm = SoloScene.RhythmGame(root, SoloScene.Lepie(root), SoloScene.LessonPatterns());
+        DancePracticeControl control = Set(Add<DancePracticeControl>(root, "PracticeControl"), "rhythmControl", rhythm);
+        root.SetActive(true);
+        return control;
+    }
+
+    // 홈의 옷 고르기 : 모자 버튼들 (_adsDress 는 광고 2 번) , 옷 파츠를 입는 레피 , 구매 팝업 , 상점
+    public static Home.DressChoiceButtonContainer DressScreen(out Home.ToInApp _toInApp, int _adsDress, params int[] _hats)
+    {
+        GameObject root = Root("Main");
+        Icons(root);
+        _toInApp = ToInApp(root);
+        LepieDanceTest lepie = SoloScene.Lepie(root);
+        Home.DressChoiceButtonContainer container = Add<Home.DressChoiceButtonContainer>(root, "DressChoiceButtonContainer");
+        Set(container, "lepieCostumeSpawners", Costumes(lepie, true));
+        Set(container, "uI_ScrollTagList", TagList(root, 4));
+        DressBuyPopup popup = Add<DressBuyPopup>(root, "DressBuyPopup");
+        popup.gameObject.SetActive(false);
+        Set(popup, "icon", Image(popup.gameObject, "Icon"));
+        Set(popup, "nameText", Text(popup.gameObject, "Name"));
+        Set(popup, "costText", Text(popup.gameObject, "Cost"));
+        foreach (int hat in _hats)
+        {
+            Home.DressChoiceButton button = ChoiceButton<Home.DressChoiceButton>(container, hat);
+            GameObject go = button.gameObject;
+            Set(button, "costText", Child(go, "CostText"));
+            Set(button, "cost", Text(go, "Cost"));
+            Set(button, "conditionText", Text(go, "Condition"));
+            Set(button, "dressBuyPopup", popup);
+            Set(button, "bonusIcon", Image(go, "BonusIcon"));
+            Set(button, "adsCount", hat == _adsDress ? 2 : 0);
+            Set(button, "adsObejct", Child(go, "Ads"));
+            Set(button, "goalAdsText", Text(go, "GoalAds"));
+            Set(button, "leftAdsText", Text(go, "LeftAds"));
+            Set(button, "stageObject", Child(go, "Stage"));
+            Set(button, "toInApp", _toInApp);
+            Set(button, "inappText", Child(go, "InAppText"));
+        }
+        root.SetActive(true);
+        Host.Frame();
+        return container;
+    }
+
+    // 홈 : 배경음악 , 버튼 소리 , 번역 글 , 팝업을 만드는 UI_PopupSpawner (Setting 은 옵션 팝업 프리팹)
+    public static UI_PopupSpawner OptionHome()
+    {
+        GameObject prefab = Host.Prefab("Setting");
+        prefab.AddComponent<Popup>();
+        UI_Option option = prefab.AddComponent<UI_Option>();
+        Set(option, "musicToggle", Add<UI_Toggle>(prefab, "MusicToggle"));
+        Set(option, "soundEffectToggle", Add<UI_Toggle>(prefab, "SoundEffectToggle"));
+        Set(option, "languageToggle", Add<UI_Toggle>(prefab, "LanguageToggle"));
+        GameObject root = Root("Main");
+        Set(Add<SoundControl>(root, "Music"), "isMusic", true);
+        Set(Add<SoundControl>(root, "ButtonTouch"), "soundType", E_SoundType.ButtonTouch);
+        UI_LanguageTransText title = Add<UI_LanguageTransText>(root, "Title");
+        Set(title, "transText", Text(title.gameObject, "Text"));
+        Set(title, "kor", "설정");
+        Set(title, "eng", "Option");
+        UI_PopupSpawner spawner = Add<UI_PopupSpawner>(root, "PopupSpawner");
+        Set(spawner, "popupPrefabs", Array.ConvertAll(Enum.GetNames(typeof(UI_PopupSpawner.E_PopupType)), n => n == "Setting" ? prefab : Host.Prefab(n)));
+        root.SetActive(true);
+        Host.Frame();
+        return spawner;
+    }
+
+    // 종료 팝업 (Escape) 과 초기화 버튼
+    public static UI_EndGamePopup EndGame()
+    {
+        GameObject root = Root("Main");
+        AnimationPopup popup = Add<AnimationPopup>(root, "EndPopup");
+        popup.gameObject.AddComponent<Animator>();
+        popup.gameObject.SetActive(false);
+        UI_EndGamePopup end = Set(Add<UI_EndGamePopup>(root, "EndGame"), "endPopup", popup);
+        end.gameObject.AddComponent<ResetData>();
+        root.SetActive(true);
+        Host.Frame();
+        return end;
+    }
+
+    // 홈의 부품 : 스테이지 정보 , 배경 , 레벨과 경험치 , 레피의 말풍선 , 광장의 레피
+    public static GameObject HomeParts()
+    {
+        GameObject root = Root("Main");
+        Home.StageInfo stage = Add<Home.StageInfo>(root, "StageInfo");
+        Set(stage, "stageIconSprite", Many(3, i => Sprite("Stage_" + i)));
+        Set(stage, "stageIconImage", Images(stage.gameObject, "StageIcon", 3));
+        Set(stage, "stageText", Text(stage.gameObject, "Stage"));
+        Image fill = Image(stage.gameObject, "ProgressFill");
+        fill.rectTransform.sizeDelta = new Vector2(300, 20);
+        Set(stage, "progressFill", fill);
+        Set(stage, "progressText", Text(stage.gameObject, "Progress"));
+        DanceBattle.ContestBackground background = Add<DanceBattle.ContestBackground>(root, "ContestBackground");
+        Set(background, "isHome", true);
+        Set(background, "stageBackgrounds", Many(4, i => Child(background.gameObject, "Background" + (i + 1))));
+        Set(Add<UI_Level>(root, "Level"), "level", Text(root, "LevelText"));
+        UI_XpBar xpBar = Add<UI_XpBar>(root, "XpBar");
+        Set(xpBar, "xpBarImage", Image(xpBar.gameObject, "Fill"));
+        Set(xpBar, "percentageText", Text(xpBar.gameObject, "Percentage"));
+        Set(xpBar, "textActiceRect", new[] { new Vector2(-100, 0), new Vector2(100, 0) });
+        Home.LepieScriptBubble bubble = Add<Home.LepieScriptBubble>(root, "ScriptBubble");
+        Set(bubble, "uI_BBoing", bubble.gameObject.AddComponent<UI_BBoing>());
+        Set(bubble, "scriptText", Text(bubble.gameObject, "Script"));
+        PlazaLepie plaza = Add<PlazaLepie>(root, "PlazaLepie");
+        LepieDanceTest lepie = SoloScene.Lepie(plaza.gameObject);
+        Set(plaza, "lepieDance", lepie);
+        Set(plaza, "lepieCostumeSpawners", Costumes(lepie, false));
+        Set(plaza, "danceValue", 7);
+        root.SetActive(true);
+        return root;
+    }
+    #endregion
 }

@@ -90,6 +90,7 @@ namespace Home
 
             if (bonusAdsCount >= adsCount)
             {
+                DressBoughtData.SetBoughtDress(buttonValue, true);
                 ActiveButton();
             }
         }
