@@ -53,7 +53,7 @@ public class StageChoiceControl : MonoBehaviour
 
         SetStageDescript(0);
 
-        while (fadeScroll.NowIndex < StageDataContainer.GetNowStage() - 1)
+        while (fadeScroll.NowIndex < StageDataContainer.GetNowStage() - 1 && fadeScroll.Scroll.horizontalScrollbar.value < 1)
         {
             fadeScroll.Scroll.horizontalScrollbar.value += 0.0005f;
         }

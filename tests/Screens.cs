@@ -955,4 +955,252 @@ public static class Screens
         return root;
     }
     #endregion
+
+    #region Contest (J10-J12)
+    // 별 등급 하나 , 또는 스테이지들의 스크롤 : 가로 스크롤바의 값이 지금 요소를 정한다
+    public static UI_FadeScroll FadeScroll(GameObject _parent, string _name)
+    {
+        UI_FadeScroll fadeScroll = Add<UI_FadeScroll>(_parent, _name);
+        ScrollRect_SetSpeed scroll = Add<ScrollRect_SetSpeed>(fadeScroll.gameObject, "Scroll");
+        scroll.horizontalScrollbar = Add<Scrollbar>(scroll.gameObject, "Scrollbar");
+        Set(fadeScroll, "scroll", scroll);
+        return Set(fadeScroll, "scrollElement", new List<GameObject>());
+    }
+
+    public static void ScrollTo(UI_FadeScroll _scroll, int _index)
+    {
+        _scroll.Scroll.horizontalScrollbar.value = (float)_index / Math.Max(1, _scroll.ScrollElement.Count - 1);
+    }
+
+    // 덱 화면 : 별마다 가진 춤 스크롤 (없으면 빈 표시) , 고른 춤 열 칸 , 확인 버튼 , 덱 버튼 0
+    public static DanceChoice.DanceChoiceContainer DeckChoice(out DeckButton _deckButton)
+    {
+        GameObject root = Root("DanceChoice");
+        UI_FadeScroll[] stars = Many(5, i => FadeScroll(root, "Star" + (i + 1)));
+        DanceChoice.DanceChoicedList list = Add<DanceChoice.DanceChoicedList>(root, "ChoicedList");
+        Set(list, "danceChoicedIcons", Many(10, i =>
+        {
+            DanceChoice.DanceChoicedIcon icon = Add<DanceChoice.DanceChoicedIcon>(list.gameObject, "Choiced" + i);
+            Set(icon, "dechoiceButton", Child(icon.gameObject, "DeChoice"));
+            Set(icon, "iconImage", Image(icon.gameObject, "Icon"));
+            return Set(icon, "danceName", Text(icon.gameObject, "Name"));
+        }));
+        DanceChoice.DanceChoiceContainer container = Add<DanceChoice.DanceChoiceContainer>(root, "DanceChoiceContainer");
+        Set(container, "danceChoicedList", list);
+        Set(container, "uI_FadeScroll", stars);
+        Set(container, "startButton", Add<Button>(root, "StartButton"));
+        Set(container, "homeButton", Add<Button>(root, "HomeButton"));
+        Set(container, "startButtonText", Text(root, "StartButtonText"));
+
+        GameObject prefab = Host.Prefab("DanceChoiceButton");
+        DanceChoice.DanceChoiceButton origin = prefab.AddComponent<DanceChoice.DanceChoiceButton>();
+        Set(origin, "toggle", Add<Toggle>(prefab, "Toggle"));
+        Set(origin, "lepie", SoloScene.Lepie(prefab));
+        Set(origin, "name", Text(prefab, "Name"));
+        Set(origin, "scoreText", Text(prefab, "Score"));
+        DanceChoice.DanceChoiceButtonSpawner spawner = Add<DanceChoice.DanceChoiceButtonSpawner>(root, "Spawner");
+        Set(spawner, "danceChoiceContainer", container);
+        Set(spawner, "originDanceChoiceButton", origin);
+        Set(spawner, "spawnContent", Many(5, i => Child(stars[i].Scroll.gameObject, "Content").transform));
+        Set(spawner, "uI_FadeScroll", stars);
+        Set(spawner, "notIndexs", Many(5, i =>
+        {
+            GameObject none = Child(stars[i].gameObject, "None");
+            none.SetActive(false);
+            return none;
+        }));
+        _deckButton = Add<DeckButton>(root, "DeckButton0");
+        root.SetActive(true);
+        return container;
+    }
+
+    // 별 _star 스크롤을 _index 번째 춤으로 옮기고 그 별의 고르기 버튼을 누른다
+    public static void Choose(DanceChoice.DanceChoiceContainer _deck, int _star, int _index)
+    {
+        ScrollTo(((UI_FadeScroll[])Get(_deck, "uI_FadeScroll"))[_star - 1], _index);
+        _deck.SetDanceChoice(_star);
+    }
+
+    // 스테이지 화면 : 스테이지마다 요소 (배경 프리팹) , 설명 , 보상 , 보너스 , 순위 셋 , 금메달 보상 옷 팝업
+    public static StageChoiceControl StageChoice()
+    {
+        GameObject root = Root("StageChoice");
+        int stageCount = StageDataContainer.GetMaxStage();
+        UI_FadeScroll scroll = FadeScroll(root, "StageScroll");
+        GameObject element = Host.Prefab("StageElement");
+        element.AddComponent<EnemyChoiceData>();
+        Set(element.AddComponent<StageChoiceElement>(), "backgroundPrefebs", Many(stageCount, i => Host.Prefab("Background_" + (i + 1))));
+        StageChoiceIndex index = Add<StageChoiceIndex>(root, "StageChoiceIndex");
+        Set(index, "bonusNameText", Text(index.gameObject, "BonusName"));
+        Set(index, "bonusIcon", Image(index.gameObject, "BonusIcon"));
+        Set(index, "bonusEffectText", Text(index.gameObject, "BonusEffect"));
+
+        StageChoiceControl control = Add<StageChoiceControl>(root, "StageChoiceControl");
+        Set(control, "fadeScroll", scroll);
+        Set(control, "content", Child(scroll.Scroll.gameObject, "Content").transform);
+        Set(control, "enemyElementOrigin", element);
+        Set(control, "gameStartButton", Add<Button>(root, "GameStartButton"));
+        Set(control, "stageText", Text(root, "StageText"));
+        Set(control, "nameText", Text(root, "NameText"));
+        Set(control, "pearText", Texts(root, "PearText", 2));
+        Set(control, "ticketText", Texts(root, "TicketText", 1));
+        Set(control, "noneStartImage", Image(root, "NoneStartImage"));
+        Set(control, "stageChoiceIndex", index);
+        Set(control, "bonusRewardUI", Child(root, "BonusRewardUI"));
+        Set(control, "stageIcon", Image(root, "StageIcon"));
+        Set(control, "stageIconSprites", Many(stageCount, i => Sprite("StageIcon_" + (i + 1))));
+        Set(control, "stageRankUIs", Many(3, i =>
+        {
+            StageRankUI rank = Add<StageRankUI>(root, "Rank" + i);
+            Set(rank, "lepieName", Text(rank.gameObject, "Name"));
+            Set(rank, "score", Text(rank.gameObject, "Score"));
+            Set(rank, "rank", i);
+            LepieDanceTest lepie = SoloScene.Lepie(rank.gameObject);
+            Set(rank, "lepieDance", lepie);
+            return Set(rank, "lepieCostumeSpawner", Costumes(lepie, false));
+        }));
+        ContestRewardPopup reward = Add<ContestRewardPopup>(root, "ContestRewardPopup");
+        Set(reward, "icon", Image(reward.gameObject, "Icon"));
+        Set(reward, "discript", Text(reward.gameObject, "Discript"));
+        root.SetActive(true);
+        return control;
+    }
+
+    // 손가락으로 스크롤을 그 스테이지로 밀고 놓는다 : 놓으면 가까운 요소에 멈춘다
+    public static void ScrollStage(StageChoiceControl _stages, int _stage)
+    {
+        UI_FadeScroll scroll = (UI_FadeScroll)Get(_stages, "fadeScroll");
+        ScrollTo(scroll, _stage - 1);
+        scroll.SetPermernentValue();
+        Host.Run(0.2f);
+    }
+
+    public static void SaveDeck(params int[] _deck)
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            PlayerPrefs.SetInt("DanceDeck_" + i, i < _deck.Length ? _deck[i] : -1);
+        }
+    }
+
+    // 대회 화면 (DanceBattle) : 레피와 라이벌 셋 , 덱의 춤 버튼 , 점수 바 , 배경 , 덱의 춤마다 패턴이 있는 터치 리듬게임 , 결과 둘
+    public static DanceBattle.DanceContestControl Contest()
+    {
+        GameObject root = Root("DanceBattle");
+        DanceBattle.ContestRanker ranker = Add<DanceBattle.ContestRanker>(root, "ContestRanker");
+        LepieDanceTest me = SoloScene.Lepie(ranker.gameObject);
+        Costumes(me, true);
+        LepieDanceTest[] rivals = Many(3, i => SoloScene.Lepie(Child(ranker.gameObject, "Rival" + i)));
+        string[] ranks = { "gold", "silver", "bronze" };
+        for (int i = 0; i < 3; i++)
+        {
+            Set(ranker, ranks[i], Costumes(rivals[i], false));
+        }
+        Set(ranker, "lepies", rivals);
+        Set(ranker, "names", Texts(ranker.gameObject, "Name", 3));
+        Set(ranker, "me", me);
+        List<NewRhythmPattern> patterns = new List<NewRhythmPattern>();
+        for (int i = 0; i < 10 && PlayerPrefs.GetInt("DanceDeck_" + i, -1) != -1; i++)
+        {
+            patterns.Add(SoloScene.TouchPattern(PlayerPrefs.GetInt("DanceDeck_" + i)));
+        }
+
+        DanceBattle.DanceChoiceControl choice = Add<DanceBattle.DanceChoiceControl>(root, "DanceChoiceControl");
+        DanceBattle.UI_DanceChoice origin = DanceChoiceButtonPrefab();
+        ((Image)Get(origin, "lockIcon")).gameObject.SetActive(false);
+        Set(choice, "danceChoiceButtonOrigin", origin);
+        Set(choice, "danceCoiceButtonParent", choice.transform);
+        Button danceButton = Add<Button>(root, "DanceButton");
+        danceButton.interactable = false;
+        Set(choice, "danceButton", danceButton);
+        Set(choice, "danceButtonText", Text(root, "DanceButtonText"));
+        Set(choice, "danceChoiceAnimator", Animator(root, "DanceChoiceAnimator"));
+        Set(choice, "choicedDanceIcon", Set(Add<ChoicedDanceIcon>(root, "ChoicedDanceIcon"), "icons", Images(root, "ChoicedIcon", 3)));
+        Set(choice, "danceIconsBackground", Image(root, "IconsBackground"));
+        ContestScoreBar bar = Add<ContestScoreBar>(root, "ContestScoreBar");
+        Set(bar, "fillRect", Child(bar.gameObject, "Fill").transform);
+        foreach (string medal in new[] { "bronzeMedal", "silverMedal", "goldMedal" })
+        {
+            Set(bar, medal, Add<UI_BBoing>(bar.gameObject, medal).gameObject.AddComponent<Image>());
+        }
+        Set(bar, "fakeFillRect", Image(bar.gameObject, "FakeFill"));
+        Set(bar, "animator", bar.gameObject.AddComponent<Animator>());
+        Set(bar, "goalScore", Texts(bar.gameObject, "GoalScore", 3));
+        Set(bar, "danceChoiceControl", choice);
+        DanceBattle.ContestBackground background = Add<DanceBattle.ContestBackground>(root, "ContestBackground");
+        Set(background, "background", Child(background.gameObject, "Background"));
+        Set(background, "stageBackgrounds", Many(10, i => Child(background.gameObject, "StageBackground" + (i + 1))));
+        Set(background, "rankFloor", Child(background.gameObject, "RankFloor"));
+
+        DanceBattle.DanceContestControl control = Add<DanceBattle.DanceContestControl>(root, "DanceContestControl");
+        Set(control, "danceChoiceControl", choice);
+        Set(control, "rhytymGameControl", SoloScene.RhythmGame(root, me, patterns.ToArray()));
+        Set(control, "contestScoreBar", bar);
+        Set(control, "noticeText", Text(root, "RoundText"));
+        Set(control, "ui_notice", Notice(root));
+        Set(control, "danceBattleUI", BattleUI(root));
+        Set(control, "winResult", ContestResult(root, "WinResult", true));
+        Set(control, "loseResult", ContestResult(root, "LoseResult", false));
+        Set(control, "background", background);
+        Set(control, "contestRanker", ranker);
+        Set(control, "cameraAnimator", Animator(root, "CameraAnimator"));
+        Set(control, "fade", Set(Add<UI_Fade>(root, "Fade"), "fadeImage", Image(root, "FadeImage")));
+        danceButton.onClick.AddListener(control.StartRhythmGame);
+        root.SetActive(true);
+        return control;
+    }
+
+    public static bool RoundShown(DanceBattle.DanceContestControl _contest, int _round)
+    {
+        return Host.RunUntil(() => ((Text)Get(_contest, "noticeText")).text == "round " + _round, 30);
+    }
+
+    // 라운드 : 덱의 춤 셋(버튼 번호)을 고르고 춤 버튼 , 두 세트를 링이 가장 작을 때 쳐서 퍼펙트 , 또는 링이 클 때 쳐서 굿
+    public static void PlayRound(DanceBattle.DanceContestControl _contest, int _round, int[] _dances, params bool[] _perfectSets)
+    {
+        RoundShown(_contest, _round);
+        DanceBattle.UI_DanceChoice[] buttons = _contest.transform.root.GetComponentsInChildren<DanceBattle.UI_DanceChoice>();
+        foreach (int dance in _dances)
+        {
+            buttons[dance].Choice();
+        }
+        Tap((Button)Get(Get(_contest, "danceChoiceControl"), "danceButton"));
+        NewRhythmControl rhythm = (NewRhythmControl)Get(_contest, "rhytymGameControl");
+        foreach (bool perfect in _perfectSets)
+        {
+            Host.RunUntil(() => rhythm.IsPlaying, 10);
+            Host.RunUntil(() =>
+            {
+                if (perfect)
+                {
+                    SoloScene.TapSmallestRings(rhythm);
+                }
+                else
+                {
+                    PlayNotes(rhythm, true);
+                }
+                return !rhythm.IsPlaying;
+            });
+        }
+    }
+
+    // 스테이지 고르기가 정한 스테이지에서 대회 하나 : 덱의 앞 셋 , 다음 셋 , 모든 세트를 퍼펙트(또는 굿)로 , 결과가 다 보일 때까지
+    public static DanceBattle.DanceContestControl PlayContest(int _stage, int[] _deck, bool _perfect)
+    {
+        SaveDeck(_deck);
+        DanceBattle.DanceContestControl.StageData = StageDataContainer.GetStageData(_stage);
+        DanceBattle.DanceContestControl.Stage = _stage;
+        DanceBattle.DanceContestControl contest = Contest();
+        PlayRound(contest, 1, new[] { 0, 1, 2 }, _perfect, _perfect);
+        PlayRound(contest, 2, new[] { 3, 4, 5 }, _perfect, _perfect);
+        ResultShown(contest);
+        return contest;
+    }
+
+    public static void ResultShown(DanceBattle.DanceContestControl _contest)
+    {
+        Host.RunUntil(() => ((Component)Get(_contest, "winResult")).gameObject.activeSelf || ((Component)Get(_contest, "loseResult")).gameObject.activeSelf, 60);
+        Host.Run(3f);
+    }
+    #endregion
 }
