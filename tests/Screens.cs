@@ -99,7 +99,14 @@ public static class Screens
         Set(doubleNote, "leftTouchImage", Image(doubleNote.gameObject, "Left"));
         NewLongTouchNote longNote = SoloScene.Note<NewLongTouchNote>(prefab, "Long", E_NoteType.Touch, particle);
         Set(longNote, "stateImage", Image(longNote.gameObject, "State"));
-        GameObject drag = Child(prefab, "Drag");
+        DragNote(prefab, particle, 1);
+        return Set(prefab.AddComponent<NewRhythmPattern>(), "patterns", Many(4, i => SoloScene.Timing(1.5f)));
+    }
+
+    // 드래그 노트 묶음 (꺼진 채) : 두 노트 사이를 슬라이더로 끈다
+    public static NewDragNote DragNote(GameObject _parent, GameObject _particle, float _time)
+    {
+        GameObject drag = Child(_parent, "Drag");
         drag.SetActive(false);
         NewDragNote dragNote = Add<NewDragNote>(drag, "DragNote");
         Set(dragNote, "slider", Add<Slider>(dragNote.gameObject, "Slider"));
@@ -107,9 +114,8 @@ public static class Screens
         Set(dragNote, "guardRect", Child(dragNote.gameObject, "Guard").transform);
         Set(dragNote, "backgroundFillImage", Image(dragNote.gameObject, "Fill"));
         Add<Mask>(dragNote.gameObject, "Mask");
-        Set(dragNote, "judgementTime", new[] { 1f, 1f });
-        Set(dragNote, "dragNote", Many(2, i => Set(SoloScene.Note<NewNote>(dragNote.gameObject, "DragNote" + i, i == 0 ? E_NoteType.Drag_1 : E_NoteType.Drag_2, particle), "dragNote", dragNote)));
-        return Set(prefab.AddComponent<NewRhythmPattern>(), "patterns", Many(4, i => SoloScene.Timing(1.5f)));
+        Set(dragNote, "judgementTime", new[] { _time, _time });
+        return Set(dragNote, "dragNote", Many(2, i => Set(SoloScene.Note<NewNote>(dragNote.gameObject, "DragNote" + i, i == 0 ? E_NoteType.Drag_1 : E_NoteType.Drag_2, _particle), "dragNote", dragNote)));
     }
 
     // 손가락 : 링이 작아진(early 면 아직 큰) 노트를 그 노트의 방식대로 친다
@@ -529,16 +535,7 @@ public static class Screens
         NewNote[] notes = Many(3, i => SoloScene.Note<NewNote>(root, "Note" + i, E_NoteType.Touch, particle));
         TutorialLongTouchNote longNote = SoloScene.Note<TutorialLongTouchNote>(root, "LongNote", E_NoteType.Touch, particle);
         Set(longNote, "stateImage", Image(longNote.gameObject, "State"));
-        GameObject drag = Child(root, "Drag");
-        drag.SetActive(false);
-        NewDragNote dragNote = Add<NewDragNote>(drag, "DragNote");
-        Set(dragNote, "slider", Add<Slider>(dragNote.gameObject, "Slider"));
-        Set(dragNote, "sliderRecttrasform", Child(dragNote.gameObject, "SliderRect").transform);
-        Set(dragNote, "guardRect", Child(dragNote.gameObject, "Guard").transform);
-        Set(dragNote, "backgroundFillImage", Image(dragNote.gameObject, "Fill"));
-        Add<Mask>(dragNote.gameObject, "Mask");
-        Set(dragNote, "judgementTime", new[] { 2f, 2f });
-        Set(dragNote, "dragNote", Many(2, i => Set(SoloScene.Note<NewNote>(dragNote.gameObject, "DragNote" + i, i == 0 ? E_NoteType.Drag_1 : E_NoteType.Drag_2, particle), "dragNote", dragNote)));
+        NewDragNote dragNote = DragNote(root, particle, 2);
         foreach (NewNote note in root.GetComponentsInChildren<NewNote>(true))
         {
             Set(note, "judgementTime", 2f);
@@ -587,68 +584,7 @@ public static class Screens
     // 튜토리얼 대회 : 춤 고르기 (덱의 춤 버튼 , 춤 버튼이 StartRhythmGame) , 점수 바 , 순위의 레피들 , 배경 , 터치 리듬게임 (춤 1-6) , 결과 둘
     public static TutorialDanceBattle TutorialBattle()
     {
-        GameObject root = Root("TutorialDanceBattle");
-        LepieDanceTest me = SoloScene.Lepie(root);
-        DanceBattle.DanceChoiceControl choice = Add<DanceBattle.DanceChoiceControl>(root, "DanceChoiceControl");
-        Set(choice, "danceChoiceButtonOrigin", DanceChoiceButtonPrefab());
-        Set(choice, "danceCoiceButtonParent", choice.transform);
-        Button danceButton = Add<Button>(root, "DanceButton");
-        Set(choice, "danceButton", danceButton);
-        Set(choice, "danceButtonText", Text(root, "DanceButtonText"));
-        Set(choice, "danceChoiceAnimator", Animator(root, "DanceChoiceAnimator"));
-        Set(choice, "choicedDanceIcon", Set(Add<ChoicedDanceIcon>(root, "ChoicedDanceIcon"), "icons", Images(root, "ChoicedIcon", 3)));
-        Set(choice, "danceIconsBackground", Image(root, "IconsBackground"));
-
-        ContestScoreBar bar = Add<ContestScoreBar>(root, "ContestScoreBar");
-        Set(bar, "fillRect", Child(bar.gameObject, "Fill").transform);
-        foreach (string medal in new[] { "bronzeMedal", "silverMedal", "goldMedal" })
-        {
-            Set(bar, medal, Add<UI_BBoing>(bar.gameObject, medal).gameObject.AddComponent<Image>());
-        }
-        Set(bar, "fakeFillRect", Image(bar.gameObject, "FakeFill"));
-        Set(bar, "animator", bar.gameObject.AddComponent<Animator>());
-        Set(bar, "goalScore", Texts(bar.gameObject, "GoalScore", 3));
-        Set(bar, "danceChoiceControl", choice);
-
-        DanceBattle.ContestRanker ranker = Add<DanceBattle.ContestRanker>(root, "ContestRanker");
-        LepieDanceTest[] rivals = Many(3, i => SoloScene.Lepie(Child(root, "Rival" + i)));
-        string[] ranks = { "gold", "silver", "bronze" };
-        for (int i = 0; i < 3; i++)
-        {
-            LepieDanceTest rival = rivals[i];
-            Set(ranker, ranks[i], Many(4, p =>
-            {
-                LepieCostumeSpawner spawner = Add<LepieCostumeSpawner>(rival.gameObject, "Part" + p);
-                Set(spawner, "e_lepieParts", (E_LepieParts)(p + 1));
-                Set(spawner, "prefabs", new GameObject[0]);
-                return Set(spawner, "lepieDance", rival);
-            }));
-        }
-        Set(ranker, "lepies", rivals);
-        Set(ranker, "names", Texts(root, "RankerName", 3));
-        Set(ranker, "me", me);
-
-        DanceBattle.ContestBackground background = Add<DanceBattle.ContestBackground>(root, "ContestBackground");
-        Set(background, "background", Child(background.gameObject, "Background"));
-        Set(background, "stageBackgrounds", Many(3, i => Child(background.gameObject, "StageBackground" + i)));
-        Set(background, "rankFloor", Child(background.gameObject, "RankFloor"));
-
-        TutorialDanceBattle tutorial = Add<TutorialDanceBattle>(root, "TutorialDanceBattle");
-        Set(tutorial, "danceChoiceControl", choice);
-        Set(tutorial, "rhytymGameControl", SoloScene.RhythmGame(root, me, Many(6, i => SoloScene.TouchPattern(i + 1))));
-        Set(tutorial, "contestScoreBar", bar);
-        Set(tutorial, "noticeText", Text(root, "RoundText"));
-        Set(tutorial, "ui_notice", Notice(root));
-        Set(tutorial, "danceBattleUI", BattleUI(root));
-        Set(tutorial, "winResult", ContestResult(root, "WinResult", true));
-        Set(tutorial, "loseResult", ContestResult(root, "LoseResult", false));
-        Set(tutorial, "background", background);
-        Set(tutorial, "contestRanker", ranker);
-        Set(tutorial, "cameraAnimator", Animator(root, "CameraAnimator"));
-        Set(tutorial, "fade", Set(Add<UI_Fade>(root, "Fade"), "fadeImage", Image(root, "FadeImage")));
-        danceButton.onClick.AddListener(tutorial.StartRhythmGame);
-        root.SetActive(true);
-        return tutorial;
+        return ContestStage<TutorialDanceBattle>("TutorialDanceBattle", Many(6, i => SoloScene.TouchPattern(i + 1)));
     }
 
     // 대회의 춤 고르기 버튼 프리팹 (UI_DanceChoice)
@@ -1086,7 +1022,18 @@ public static class Screens
     // 대회 화면 (DanceBattle) : 레피와 라이벌 셋 , 덱의 춤 버튼 , 점수 바 , 배경 , 덱의 춤마다 패턴이 있는 터치 리듬게임 , 결과 둘
     public static DanceBattle.DanceContestControl Contest()
     {
-        GameObject root = Root("DanceBattle");
+        List<NewRhythmPattern> patterns = new List<NewRhythmPattern>();
+        for (int i = 0; i < 10 && PlayerPrefs.GetInt("DanceDeck_" + i, -1) != -1; i++)
+        {
+            patterns.Add(SoloScene.TouchPattern(PlayerPrefs.GetInt("DanceDeck_" + i)));
+        }
+        return ContestStage<DanceBattle.DanceContestControl>("DanceBattle", patterns.ToArray());
+    }
+
+    // 대회 무대 (대회 , 튜토리얼 대회) : 레피와 라이벌 셋 , 춤 고르기 , 점수 바 , 배경 , 리듬게임 , 결과 둘을 control 의 필드에
+    private static T ContestStage<T>(string _name, NewRhythmPattern[] _patterns) where T : MonoBehaviour
+    {
+        GameObject root = Root(_name);
         DanceBattle.ContestRanker ranker = Add<DanceBattle.ContestRanker>(root, "ContestRanker");
         LepieDanceTest me = SoloScene.Lepie(ranker.gameObject);
         Costumes(me, true);
@@ -1099,11 +1046,6 @@ public static class Screens
         Set(ranker, "lepies", rivals);
         Set(ranker, "names", Texts(ranker.gameObject, "Name", 3));
         Set(ranker, "me", me);
-        List<NewRhythmPattern> patterns = new List<NewRhythmPattern>();
-        for (int i = 0; i < 10 && PlayerPrefs.GetInt("DanceDeck_" + i, -1) != -1; i++)
-        {
-            patterns.Add(SoloScene.TouchPattern(PlayerPrefs.GetInt("DanceDeck_" + i)));
-        }
 
         DanceBattle.DanceChoiceControl choice = Add<DanceBattle.DanceChoiceControl>(root, "DanceChoiceControl");
         DanceBattle.UI_DanceChoice origin = DanceChoiceButtonPrefab();
@@ -1132,9 +1074,9 @@ public static class Screens
         Set(background, "stageBackgrounds", Many(10, i => Child(background.gameObject, "StageBackground" + (i + 1))));
         Set(background, "rankFloor", Child(background.gameObject, "RankFloor"));
 
-        DanceBattle.DanceContestControl control = Add<DanceBattle.DanceContestControl>(root, "DanceContestControl");
+        T control = Add<T>(root, _name);
         Set(control, "danceChoiceControl", choice);
-        Set(control, "rhytymGameControl", SoloScene.RhythmGame(root, me, patterns.ToArray()));
+        Set(control, "rhytymGameControl", SoloScene.RhythmGame(root, me, _patterns));
         Set(control, "contestScoreBar", bar);
         Set(control, "noticeText", Text(root, "RoundText"));
         Set(control, "ui_notice", Notice(root));
@@ -1145,7 +1087,7 @@ public static class Screens
         Set(control, "contestRanker", ranker);
         Set(control, "cameraAnimator", Animator(root, "CameraAnimator"));
         Set(control, "fade", Set(Add<UI_Fade>(root, "Fade"), "fadeImage", Image(root, "FadeImage")));
-        danceButton.onClick.AddListener(control.StartRhythmGame);
+        danceButton.onClick.AddListener((UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), control, "StartRhythmGame"));
         root.SetActive(true);
         return control;
     }
