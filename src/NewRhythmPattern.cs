@@ -149,14 +149,18 @@ public class NewRhythmPattern : MonoBehaviour
             int index = i;
             GameObject element = GetElement(i);
 
+            NewDragNote[] dragNotes = element.GetComponentsInChildren<NewDragNote>(true);
+            // 드래그 노트 묶음의 노트면 드래그 보너스 , 아니면 탭 보너스
+            bool isDragNote = dragNotes.Length > 0;
+
             NewNote[] notes = element.GetComponentsInChildren<NewNote>(true);
             for (int j = 0; j < notes.Length; j++)
             {
+                notes[j].PerfectEvent += () => NewRhythmScore.Instance.IsDragNote = isDragNote;
                 notes[j].PerfectEvent += () => Judge(index, false);
                 notes[j].MissEvent += () => Judge(index, true);
             }
 
-            NewDragNote[] dragNotes = element.GetComponentsInChildren<NewDragNote>(true);
             for (int j = 0; j < dragNotes.Length; j++)
             {
                 dragNotes[j].PerfectEvent += () => Judge(index, false);

@@ -19,10 +19,17 @@ public class NewRhythmScore : MonoBehaviour
     private int perfectCount;
     private int goodCount;
     private int missCount;
+    private bool isDragNote;
 
     public int Score
     {
         get { return score; }
+    }
+
+    // 패턴이 알려주는 , 다음에 점수를 받을 노트가 드래그 노트인지
+    public bool IsDragNote
+    {
+        set { isDragNote = value; }
     }
 
     // 총 점수 , 기본 점수 , 스킬 점수
@@ -46,7 +53,7 @@ public class NewRhythmScore : MonoBehaviour
     public void Perfect(int _score, Vector3 _position)
     {
         perfectCount++;
-        AddScore(_score, (int)(_score * SkillData.Instance.GetPerfectBonus()));
+        AddScore(_score, (int)(_score * SkillData.Instance.GetPerfectBonus()) + GetNoteBonus(_score));
 
         ShowJudgement(E_RhythmGameJudgement.Perfect, _position);
     }
@@ -56,7 +63,7 @@ public class NewRhythmScore : MonoBehaviour
     {
         goodCount++;
         int normalScore = _score / 2;
-        AddScore(normalScore, (int)(normalScore * SkillData.Instance.GetGoodBonus()));
+        AddScore(normalScore, (int)(normalScore * SkillData.Instance.GetGoodBonus()) + GetNoteBonus(normalScore));
 
         ShowJudgement(E_RhythmGameJudgement.Good, _position);
     }
@@ -89,6 +96,14 @@ public class NewRhythmScore : MonoBehaviour
         goodCount = 0;
         missCount = 0;
         scoreText.text = score.ToString();
+    }
+
+    // 드래그 노트는 드래그 보너스 , 나머지 노트는 탭 보너스
+    private int GetNoteBonus(int _score)
+    {
+        float bonus = isDragNote ? SkillData.Instance.GetDragBonus() : SkillData.Instance.GetTabBonus();
+        isDragNote = false;
+        return (int)(_score * bonus);
     }
 
     private void AddScore(int _normalScore, int _skillScore)

@@ -10,11 +10,13 @@ using static SceneBuilder;
 // 솔로 레슨(J8)과 터치 리듬게임(J9)
 public class SoloTests
 {
-    [Fact]
-    public void SoloLessonSpendsATicketAndGivesTheTurnedCard()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void SoloLessonSpendsATicketAndGivesTheTurnedCard(bool _hadTutorial)
     {
         Screens.NewWorld(4);
-        ObscuredPrefs.SetBool("HadTutorial_1", true);
+        ObscuredPrefs.SetBool("HadTutorial_1", _hadTutorial);
         SoloButton soloButton;
         Home.ToInApp toInApp;
         Screens.Home(out soloButton, out toInApp);
@@ -49,6 +51,8 @@ public class SoloTests
         Assert.True(DanceBoughtData.GetHadDance(card));
         Assert.True(popup.gameObject.activeSelf);
         Assert.Equal(DanceDataContainer.SearchDance(card).name_k, ((Text)Get(popup, "tittleText")).text);
+        Assert.False(((SoloGetHadDancePopup)Get(home, "soloGetHadDancePopup")).gameObject.activeSelf);
+        Assert.Equal(1150, MoneyData.Pear);
         Assert.Empty(Host.Errors);
     }
 
@@ -56,6 +60,7 @@ public class SoloTests
     public void NoTicketOpensTheTicketShopAndAnOwnedCardPaysShells()
     {
         Screens.NewWorld();
+        ObscuredPrefs.SetBool("HadTutorial_1", true);
         ObscuredPrefs.SetInt("Ticket", 0);
         DanceBoughtData.SetHadDance(101, true);
         HomeBeforeSceneControl.soloGetDance = 101;
@@ -139,15 +144,18 @@ public class SoloTests
         PlayerPrefs.SetInt("SkillLevel_0", 50);
         PlayerPrefs.SetInt("SkillLevel_1", 50);
         PlayerPrefs.SetInt("SkillLevel_7", 10);
+        PlayerPrefs.SetInt("SkillLevel_2", 100);
+        PlayerPrefs.SetInt("SkillLevel_3", 30);
         NewRhythmControl control = MixedRhythmGame();
         Assert.Equal(new[] { "GOOD", "GOOD", "GOOD", "GOOD", "PERFECT" }, Play(control, true, 7));
         Assert.True(control.IsClear);
-        Assert.Equal(4 * (10 + 5) + 20 + 10, NewRhythmScore.Instance.Score);
+        // 탭 30% : 세 굿(3)과 긴 노트의 퍼펙트(6) , 드래그 100% : 드래그 노트의 굿(10)
+        Assert.Equal(4 * (10 + 5) + 20 + 10 + (3 * 3 + 6) + 10, NewRhythmScore.Instance.Score);
 
         control = MixedRhythmGame();
         int before = NewRhythmScore.Instance.Score;
         Play(control, false, 7);
-        Assert.Equal((int)((before + 150) * 1.1f), NewRhythmScore.Instance.Score);
+        Assert.Equal((int)((before + 150 + 4 * 6 + 20) * 1.1f), NewRhythmScore.Instance.Score);
     }
 
     [Fact]

@@ -22,7 +22,8 @@ public class HomeBeforeSceneControl : MonoBehaviour
             return;
         }
 
-        hadDance = DanceBoughtData.GetHadDance(getDance);
+        // 첫 튜토리얼 전에는 SoloResult_Clear 가 춤을 먼저 주므로 새 춤으로
+        hadDance = DanceBoughtData.GetHadDance(getDance) && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("HadTutorial_1", false);
         if (!hadDance)
         {
             DanceBoughtData.SetHadDance(getDance, true);
