@@ -162,7 +162,7 @@ public class ContestScoreBar : MonoBehaviour {
     }
     public void SetScore(int _score) {
 
-        if (firstScore < _score && !fakeFillRect.gameObject.activeSelf) {
+        if (firstScore < _score && fakeFillRect.gameObject.activeSelf) {
             fakeFillRect.gameObject.SetActive(false);
         }
 

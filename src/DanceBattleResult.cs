@@ -62,7 +62,7 @@ public class DanceBattleResult : MonoBehaviour
             tutorialScore = _myScore;
             StartCoroutine(ScoreBonusRoutine());
 
-            pearText.text = enemyData.reward_bronze.ToString();
+            pearText.text = winReward.ToString();
 
             if (_rank < 4)
             {

@@ -117,13 +117,13 @@ public class DanceSoloControl : MonoBehaviour
 
         //게임 시작전 숫자 조명
         ui_notice.SetText("3");
-        fade.SetFade(0.3f);
+        if (fade != null) fade.SetFade(0.3f);
         yield return new WaitForSeconds(1);
         ui_notice.SetText("2");
-        fade.SetFade(0.5f);
+        if (fade != null) fade.SetFade(0.5f);
         yield return new WaitForSeconds(1);
         ui_notice.SetText("1");
-        fade.SetFade(0.7f);
+        if (fade != null) fade.SetFade(0.7f);
         yield return new WaitForSeconds(1);
         ui_notice.StartCoroutine(ui_notice.Move(Vector2.zero, new Vector2(0, -1500)));
 

@@ -21,7 +21,7 @@ public class MoneyData{
         return ObscuredPrefs.GetInt("Pear" , 1000);
     }
     public static void Addpear(int _value){
-        pear += _value;
+        pear = Pear + _value;
         if(pear < 0){
             pear = 0;
         }

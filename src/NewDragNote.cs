@@ -19,6 +19,7 @@ public class NewDragNote : MonoBehaviour,IEndDragHandler,IBeginDragHandler
     private bool isPop = false;
 
     private bool isDragging;
+    private bool isRotated;
 
     [Header("↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓")]
     [Header("☆ ★배열 길이를 2로 만들고 Element0엔 처음 노트의 스코어 Element1엔 두번째 노트의 스코어를 넣는다☆ ★")]
@@ -116,7 +117,7 @@ public class NewDragNote : MonoBehaviour,IEndDragHandler,IBeginDragHandler
 
         for (int i = 0; i < dragNote.Length; i++)
         {
-            dragNote[i].StopCoroutine("NoteRoutine");
+            dragNote[i].Stop();
         }
 
         backgroundFillImage.color = new Color(1, 0.34509805f, 0.19215687f);
@@ -150,11 +151,11 @@ public class NewDragNote : MonoBehaviour,IEndDragHandler,IBeginDragHandler
     {
         if (_isActice)
         {
-            transform.GetComponentInChildren<Mask>().gameObject.SetActive(false);
+            transform.GetComponentInChildren<Mask>(true).gameObject.SetActive(false);
         }
         else
         {
-            transform.GetComponentInChildren<Mask>().gameObject.SetActive(true);
+            transform.GetComponentInChildren<Mask>(true).gameObject.SetActive(true);
         }
     }
 
@@ -172,9 +173,11 @@ public class NewDragNote : MonoBehaviour,IEndDragHandler,IBeginDragHandler
 
     public void Rotate_180Mode(bool _isActice)
     {
-        if (_isActice)
+        // 켤 때마다 돌리지 않고 , 스킬이 바뀌면 되돌린다
+        if (_isActice != isRotated)
         {
             transform.parent.transform.Rotate(0, 0, 180.0f);
+            isRotated = _isActice;
         }
     }
 }

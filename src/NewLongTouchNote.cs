@@ -31,6 +31,8 @@ public class NewLongTouchNote : NewNote,IPointerDownHandler, IPointerUpHandler
 
     private void Update()
     {
+        if (isJudged) return;
+
         if (!isDown)
         {
             if (judgementImage.transform.localScale.x < outRange-0.3f)

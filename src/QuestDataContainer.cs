@@ -103,10 +103,11 @@ public class QuestDataContainer : MonoBehaviour{
         }
         ObscuredPrefs.SetInt("Today_M" , DateTime.Today.Month);
         ObscuredPrefs.SetInt("Today_D" , DateTime.Today.Day);
+        ObscuredPrefs.SetInt("Today_Y" , DateTime.Today.Year);
         ObscuredPrefs.Save();
     }
     public static void LoadQuestData(){
-        if(ObscuredPrefs.GetInt("Today_M" , 0) != DateTime.Today.Month || ObscuredPrefs.GetInt("Today_D" , 0) != DateTime.Today.Day){
+        if(ObscuredPrefs.GetInt("Today_M" , 0) != DateTime.Today.Month || ObscuredPrefs.GetInt("Today_D" , 0) != DateTime.Today.Day || ObscuredPrefs.GetInt("Today_Y" , DateTime.Today.Year) != DateTime.Today.Year){
             ReSetQuest();
         }else{
             for(int i =0; i < nowQuest.Length; i++){

@@ -62,7 +62,11 @@ public class NewRhythmControl : MonoBehaviour
         isPlaying = true;
         isClear = false;
 
-        // 패턴 초기화 - 재사용을 위함
+        // 패턴 초기화 - 재사용을 위함 , 지난 패턴은 지운다
+        for (int i = 0; nowPattern != null && i < nowPattern.Length; i++)
+        {
+            if (nowPattern[i] != null) Destroy(nowPattern[i].gameObject);
+        }
         this.nowPattern = new NewRhythmPattern[_danceValue.Length];
 
         if (fade != null) fade.SetFade(0.7f);

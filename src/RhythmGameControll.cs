@@ -346,6 +346,8 @@ public class RhytymGameNode : MonoBehaviour
     public void ResetNode()
     {
         fillImage.fillAmount = 0;
+        nowNoteIndex = 0;
+        isPlaying = false;
         for (int i = 0; i < rhyRhytymGameNodeIndexs.Count; i++)
         {
             rhyRhytymGameNodeIndexs[i].RhytymGameNote.ResetNote();

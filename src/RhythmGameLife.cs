@@ -32,7 +32,7 @@ public class RhythmGameLife : MonoBehaviour
 
     public void MinusLife()
     {
-        if(Random.Range(1,101) < SkillData.Instance.GetMissGuardPercent())
+        if(Random.Range(1,101) <= SkillData.Instance.GetMissGuardPercent())
         {
             return;
         }
@@ -47,7 +47,7 @@ public class RhythmGameLife : MonoBehaviour
 
         if(leftLife == 0)
         {
-            if(Random.Range(1,101) < SkillData.Instance.GetRespawnPercent() && hadRespawn == false)
+            if(Random.Range(1,101) <= SkillData.Instance.GetRespawnPercent() && hadRespawn == false)
             {
                 hadRespawn = true;
                 leftLife = 3;

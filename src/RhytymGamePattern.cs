@@ -52,6 +52,8 @@ public class RhytymGamePattern : MonoBehaviour
             rhytymGameNodes[i].StopAllCoroutines();
         }
         StopAllCoroutines();
+        fishBar.transform.parent = gameObject.transform.parent;
+        isPlaying = false;
     }
 
     public void AddScore(E_RhythmGameJudgement e_RhythmGameJudgement, int _score)

@@ -54,19 +54,20 @@ public class Roulette : MonoBehaviour
     public void ShowRV()
     {
         // 하루 한 번만 돌릴 수 있다.
-        if (ObscuredPrefs.GetInt("AdsRoulette_Month", 0) == DateTime.Now.Month)
+        if (ObscuredPrefs.GetInt("AdsRoulette_Month", 0) == DateTime.Now.Month && ObscuredPrefs.GetInt("AdsRoulette_Year", DateTime.Now.Year) == DateTime.Now.Year)
         {
             if (ObscuredPrefs.GetInt("AdsRoulette_Day", 0) == DateTime.Now.Day)
             {
                 return;
             }
         }
-        ObscuredPrefs.SetInt("AdsRoulette_Month", DateTime.Now.Month);
-        ObscuredPrefs.SetInt("AdsRoulette_Day", DateTime.Now.Day);
-        ObscuredPrefs.Save();
-
         MoPubAdManager.Instance.ShowRewardedVideo(() =>
         {
+            // 광고를 다 봤을 때만 오늘의 광고 돌리기를 쓴다
+            ObscuredPrefs.SetInt("AdsRoulette_Month", DateTime.Now.Month);
+            ObscuredPrefs.SetInt("AdsRoulette_Day", DateTime.Now.Day);
+            ObscuredPrefs.SetInt("AdsRoulette_Year", DateTime.Now.Year);
+            ObscuredPrefs.Save();
             ToRoulette();
         });
     }

@@ -22,7 +22,7 @@ public class SkillControl : MonoBehaviour
     [SerializeField] GameObject miseParticle;
     [SerializeField] LepieDanceTest lepieDanceTest;
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         skillNum = 0;
     }

@@ -129,7 +129,7 @@ public class SkillData
 
         for (int i = 0; i < _level; i++)
         {
-            cost += (int)(cost * variable);
+            cost = (int)(cost * variable);
         }
 
         return cost;

@@ -42,7 +42,7 @@ public class SoloGetHadDancePopup : AnimationPopup
         danceIcon.sprite = IconContainer.GetDanceIcon(_danceValue);
         pearText.text = getPear.ToString();
         discriptTransText = new LanguageTransText(discript, $"이미 보유하고 있는 {danceData.name_k}을(를) 얻어 {getPear}조개를 얻었습니다",
-            $"Get {getPear} shells! (Got the same {danceData.name_k} card already)");
+            $"Get {getPear} shells! (Got the same {danceData.name_e} card already)");
     }
 
     public void ToSolo()

@@ -171,7 +171,7 @@ public class SoloResult_Clear : MonoBehaviour
                 break;
             }
         }
-        if(nowChoice != -1)
+        if(cards[nowChoice].CardNum != 0)
         {
             QuestDataContainer.AddQuestCount(E_QuestType.Get_Dance);
             Debug.Log(_getDance);

@@ -66,7 +66,8 @@ public class TicketData
     public void SaveNowTime()
     {
         nowTime = new TimeSpan(DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
-
+        // 남은 시간은 이 시간부터 센다
+        beforeTime = nowTime;
 
         ObscuredPrefs.SetInt("Ticket_Hour", nowTime.Hours);
         ObscuredPrefs.SetInt("Ticket_Minute", nowTime.Minutes);
@@ -89,7 +90,7 @@ public class TicketData
         ObscuredPrefs.SetInt("Ticket_Hour_Left", leftTime.Hours);
         ObscuredPrefs.SetInt("Ticket_Minute_Left", leftTime.Minutes);
         ObscuredPrefs.SetInt("Ticket_Second_Left", leftTime.Seconds);
-
+        SaveNowTime();
 
     }
 
@@ -122,7 +123,7 @@ public class TicketData
                 break;
         }
         beforeTime = new TimeSpan(DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
-        SaveNowTime();
+        SaveLeftTime();
     }
 
 
@@ -137,13 +138,14 @@ public class TicketData
         {
             leftTime = ticketTimeInterval;
             AddTicket(1, false);
+            SaveLeftTime();
         }
         leftTime = leftTime.Add(new TimeSpan(0, 0, -1));
         if (leftTime.Minutes == 0 && leftTime.Seconds == 0)
         {
             leftTime = ticketTimeInterval;
             AddTicket(1, false);
-            SaveNowTime();
+            SaveLeftTime();
         }
     }
 
@@ -172,6 +174,7 @@ public class TicketData
         if (ticket >= 5)
         {
             leftTime = ticketTimeInterval;
+            SaveLeftTime();
         }
 
         Debug.Log("Ticket: " + ticket + "\n Left Time: " + leftTime);

@@ -151,15 +151,15 @@ public class TutorialDanceBattle : MonoBehaviour
         {
             if (i == 0) ui_notice.StartCoroutine(ui_notice.Move(new Vector3(0, -1500), Vector2.zero));
             ui_notice.SetText("3", 0, 120);
-            fade.SetFade(0.3f);
+            if (fade != null) fade.SetFade(0.3f);
             yield return new WaitForSeconds(1);
 
             ui_notice.SetText("2", 0, 120);
-            fade.SetFade(0.5f);
+            if (fade != null) fade.SetFade(0.5f);
             yield return new WaitForSeconds(1);
 
             ui_notice.SetText("1", 0, 120);
-            fade.SetFade(0.7f);
+            if (fade != null) fade.SetFade(0.7f);
             yield return new WaitForSeconds(1);
 
             ui_notice.StartCoroutine(ui_notice.Move(Vector2.zero, 

@@ -19,6 +19,7 @@ public class TutorialDrag : MonoBehaviour, IEndDragHandler, IBeginDragHandler
 
     private bool isPop = false;
     private bool isDragging = false;
+    private bool isRotated = false;
 
     // ★판정 시간을 설정한다
     [Header("↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓↓")]
@@ -110,7 +111,7 @@ public class TutorialDrag : MonoBehaviour, IEndDragHandler, IBeginDragHandler
         slider.value = 0;
         for(int i = 0; i < dragNote.Length; i++)
         {
-            dragNote[i].StopCoroutine("NoteRoutine");
+            dragNote[i].Stop();
         }
         backgroundFillImage.color = new Color(1f, 88 / 255.0f, 49 / 255.0f);
         dragNote[0].Miss();
@@ -139,11 +140,11 @@ public class TutorialDrag : MonoBehaviour, IEndDragHandler, IBeginDragHandler
     {
         if (_isActice)
         {
-            transform.GetComponentInChildren<Mask>().gameObject.SetActive(false);
+            transform.GetComponentInChildren<Mask>(true).gameObject.SetActive(false);
         }
         else
         {
-            transform.GetComponentInChildren<Mask>().gameObject.SetActive(true);
+            transform.GetComponentInChildren<Mask>(true).gameObject.SetActive(true);
         }
     }
 
@@ -161,9 +162,11 @@ public class TutorialDrag : MonoBehaviour, IEndDragHandler, IBeginDragHandler
 
     public void Rotate_180Mode(bool _isActice)
     {
-        if (_isActice)
+        // 켤 때마다 돌리지 않고 , 스킬이 바뀌면 되돌린다
+        if (_isActice != isRotated)
         {
             transform.parent.transform.Rotate(0, 0, 180);
+            isRotated = _isActice;
         }
     }
 }

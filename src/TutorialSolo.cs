@@ -92,15 +92,15 @@ public class TutorialSolo : MonoBehaviour
 
         cameraAnimator.SetTrigger("Front");
         ui_notice.SetText("3", 0, 150);
-        fade.SetFade(0.3f);
+        if (fade != null) fade.SetFade(0.3f);
         yield return new WaitForSeconds(1);
 
         ui_notice.SetText("2", 0, 150);
-        fade.SetFade(0.5f);
+        if (fade != null) fade.SetFade(0.5f);
         yield return new WaitForSeconds(1);
 
         ui_notice.SetText("1", 0, 150);
-        fade.SetFade(0.7f);
+        if (fade != null) fade.SetFade(0.7f);
 
         yield return new WaitForSeconds(1);
         ui_notice.StartCoroutine(ui_notice.Move(Vector2.zero,

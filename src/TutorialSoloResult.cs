@@ -174,6 +174,7 @@ public class TutorialSoloResult : MonoBehaviour {
         cardsAnimator.SetTrigger("Mix");
 
         canChoice = true;
+        isChoide = false;
     }
 
     public void SuffleSound(){

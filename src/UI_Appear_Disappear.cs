@@ -62,6 +62,8 @@ public class UI_Appear_Disappear : MonoBehaviour
             yield return null;
         }
 
+        SetAlpha(1f);
+
         nowRoutine = false;
     }
 

@@ -28,6 +28,10 @@ public class UI_Option : MonoBehaviour
     public void OnDisable()
     {
         if(onGame) Time.timeScale = 1;
+
+        musicToggle.ToggleEvent -= SoundControl.SetMusicMute;
+        soundEffectToggle.ToggleEvent -= SoundControl.SetSoundEffectMute;
+        languageToggle.ToggleEvent -= SetLanguage;
     }
 
     public void Init()
@@ -38,13 +42,17 @@ public class UI_Option : MonoBehaviour
 
         if(musicToggle.IsOn == SoundControl.GetMusicMute()) musicToggle.Toggle();
         if(soundEffectToggle.IsOn == SoundControl.GetSoundEffectMute()) soundEffectToggle.Toggle();
-        if(LanguageContainer.NowLanguage == E_Language.English) languageToggle.Toggle();
+        if(languageToggle.IsOn != (LanguageContainer.NowLanguage == E_Language.English)) languageToggle.Toggle();
     }
 
 
     public void OpenMoreGame()
     {
+#if UNITY_IOS
+        Application.OpenURL(moreGameIOSLink);
+#else
         Application.OpenURL(moreGameAOSLink);
+#endif
     }
     
 

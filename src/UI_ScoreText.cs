@@ -21,6 +21,12 @@ public class UI_ScoreText : MonoBehaviour
         if(!isRoutine) StartCoroutine(SetScoreTextRoutine(_score));
     }
 
+    // 끄면 돌던 애니메이션도 멈추므로 다음 점수가 다시 시작하게
+    private void OnDisable()
+    {
+        isRoutine = false;
+    }
+
     public void SetText(int _score)
     {
         beforeScore = _score;

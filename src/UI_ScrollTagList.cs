@@ -40,7 +40,7 @@ public class UI_ScrollTagList : MonoBehaviour
         {
             while (timeTemp < 0.3f)
             {
-                scrollbar.value = Mathf.Lerp(scrollbar.value, (float)startIndex / leftTag, timeTemp * 2.7f);
+                scrollbar.value = Mathf.Lerp(scrollbar.value, (float)startIndex / Math.Max(leftTag, 1), timeTemp * 2.7f);
                 yield return null;
                 timeTemp += Time.deltaTime;
             }

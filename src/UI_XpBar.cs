@@ -21,7 +21,7 @@ public class UI_XpBar : MonoBehaviour
     {
         LepieXP xpInstance = LepieXP.Instance;
         float goalPercentage = (float)xpInstance.NowXp / (float)xpInstance.MaxXp;
-        while(xpBarImage.fillAmount + 0.05f >= goalPercentage)
+        while(xpBarImage.fillAmount + 0.05f < goalPercentage)
         {
             xpBarImage.fillAmount = Mathf.Lerp(xpBarImage.fillAmount, goalPercentage, 0.4f);
 
@@ -29,6 +29,9 @@ public class UI_XpBar : MonoBehaviour
 
             yield return null;
         }
+
+        xpBarImage.fillAmount = goalPercentage;
+        SetPercentageText();
     }
 
     public void SetPercentageText()

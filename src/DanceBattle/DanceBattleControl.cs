@@ -86,7 +86,7 @@ namespace DanceBattle
             }
             else
             {
-                lepieDance[0].Dance(enemyDance[0], 100);
+                lepieDance[0].Dance(enemyDance != null ? enemyDance[0] : 0, 100);
                 lepieDance[1].Dance(myDance[0], 100);
             }
 
@@ -133,6 +133,8 @@ namespace DanceBattle
 
         public int[] GetRandomDance()
         {
+            // 고르기 전에 시간이 다 되면 덱의 춤에서
+            if (myDance == null) myDance = System.Array.FindAll(DanceChoiceControl.DanceList, _dance => _dance != -1);
             for(int i = 0; i < randomDance.Length; ++i)
             {
                 randomDance[i] = myDance[Random.Range(0, myDance.Length)];

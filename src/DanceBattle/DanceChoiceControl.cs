@@ -76,7 +76,7 @@ namespace DanceBattle
 
         public void Lock(int[] _value)
         {
-            lockValue = _value;
+            lockValue = (int[])_value.Clone();
             for (int i = 0; i < danceChoiceButtons.Length; ++i)
             {
                 if (danceChoiceButtons[i] == null)

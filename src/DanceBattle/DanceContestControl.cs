@@ -150,13 +150,13 @@ namespace DanceBattle
                     ui_notice.StartCoroutine(ui_notice.Move(new Vector2(0, -1500), Vector2.zero));
 
                 ui_notice.SetText("3", 0, 120);
-                fade.SetFade(0.3f);
+                if (fade != null) fade.SetFade(0.3f);
                 yield return new WaitForSeconds(1);
                 ui_notice.SetText("2", 0, 120);
-                fade.SetFade(0.5f);
+                if (fade != null) fade.SetFade(0.5f);
                 yield return new WaitForSeconds(1);
                 ui_notice.SetText("1", 0, 120);
-                fade.SetFade(0.7f);
+                if (fade != null) fade.SetFade(0.7f);
                 yield return new WaitForSeconds(1);
 
 

@@ -209,7 +209,8 @@ namespace DanceChoice
 		public void LoadDeckContainer(int[] _index)
 		{
 			Debug.Log("COMIT");
-            choiceDances = _index;
+            Clear();
+            choiceDances = (int[])_index.Clone();
 		    for (int i = 0; i < choiceDances.Length; i++)
 		    {
                 if (choiceDances[i] == -1) continue;

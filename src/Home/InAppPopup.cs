@@ -34,7 +34,7 @@ namespace Home
                     icon.sprite = ticketSprites[_rewardStep];
                     discriptTransText = new LanguageTransText(discript,
                         "티켓 " + _rewardCount + "개를 <color=#0045ff>" + _cost + "조개</color>에 구매 하시겠습니까?",
-                        "Buy " + _rewardCount + " shells to " + _cost + "shells?");
+                        "Buy " + _rewardCount + " tickets to " + _cost + "shells?");
                     break;
             }
         }
@@ -48,13 +48,13 @@ namespace Home
                     discript.text = "광고를 보고 <color=#0045ff>조개 " + _rewardCount + "개</color>를 얻었습니다.";
                     discriptTransText = new LanguageTransText(discript,
                        "광고를 보고 <color=#0045ff>조개 " + _rewardCount + "개</color>를 얻었습니다.",
-                        "Get M shells!" + _rewardCount);
+                        "Get " + _rewardCount + " shells!");
                     break;
                 case E_QuestReward.Ticket:
                     icon.sprite = ticketSprites[0];
                     discriptTransText = new LanguageTransText(discript,
                        "광고를 보고 <color=#0045ff>티켓 " + _rewardCount + "개</color>를 얻었습니다.",
-                        "Get M ticket!" + _rewardCount);
+                        "Get " + _rewardCount + " ticket!");
                     break;
             }
         }

@@ -80,6 +80,7 @@ namespace Home
             touchParticle.Play();
             MoneyData.Addpear(-skillCost);
             Init();
+            CheckCanBuy();
 
             if (!isJumping)
             {
