@@ -54,14 +54,16 @@ public class BattleTests
     }
 
     [Fact]
-    public void BattleWithNoNoteHitIsLost()
+    public void BattleWithNoDanceConfirmedAndNoNoteHitIsLost()
     {
         Screens.NewWorld();
+        Screens.SaveDeck(201, 202);
         DanceBattle.DanceBattleControl battle = Screens.Battle();
-        Host.Frame();
-        battle.DanceReady(true, new[] { 201 });
-        battle.DanceReady(false, new[] { 201 });
-        Assert.True(Host.RunUntil(() => IsOn(battle, "loseResult"), 200));
+        NewRhythmControl rhythm = (NewRhythmControl)Get(battle, "rhytymGameControl");
+
+        // 아무도 고르지 않고 시간이 다 되면 덱의 춤을 춘다
+        Assert.True(Host.RunUntil(() => rhythm.IsPlaying, 35));
+        Assert.True(Host.RunUntil(() => IsOn(battle, "loseResult"), 300));
         Assert.False(IsOn(battle, "winResult"));
     }
 
@@ -150,6 +152,12 @@ public class BattleTests
         Tap(card);
         Assert.Equal(2, card.CardNum);
         Assert.True(DanceBoughtData.GetHadDance(2));
+
+        // 광고를 보고 다시 섞으면 다른 카드도 뒤집힌다
+        result.ShowRV();
+        Card other = ((Card[])Get(result, "cards"))[0];
+        Tap(other);
+        Assert.False(IsOn(other, "backFace"));
         Host.RunUntil(() => IsOn(result, "endButton"), 3);
         Tap(((GameObject)Get(result, "endButton")).GetComponent<Button>());
         Host.Frame();

@@ -47,6 +47,11 @@ public class ContestTests
         deckButton.ClickDeckButton();
         Assert.Equal(new[] { 1, 3, 102, 201, 202, 101, -1, -1, -1, -1 }, DanceChoiceContainer.ChoiceDances);
         Assert.True(okay.interactable);
+        // 덱을 다시 불러오면 덱에 없는 춤의 선택은 풀린다
+        Screens.Choose(deck, 1, 1);
+        deckButton.ClickDeckButton();
+        Assert.False(((Toggle)Get(stars[0].GetScrollElement<DanceChoiceButton>(1), "toggle")).isOn);
+        Assert.Equal(new[] { 1, 3, 102, 201, 202, 101, -1, -1, -1, -1 }, DanceChoiceContainer.ChoiceDances);
 
         deck.FinishChoiceDeck();
         Host.Frame();
@@ -145,6 +150,7 @@ public class ContestTests
         dances[1].Choice();
         Assert.Equal(0, ((DanceChoiceControl)Get(contest, "danceChoiceControl")).choiceCount);
         Assert.True(((Image)Get(dances[1], "lockIcon")).gameObject.activeSelf);
+        Assert.False(((Button)Get(dances[1], "button")).interactable);
         Screens.PlayRound(contest, 2, new[] { 5, 4, 3 }, false, true);
 
         Screens.ResultShown(contest);
@@ -152,6 +158,7 @@ public class ContestTests
         Assert.False(((DanceBattleResult)Get(contest, "loseResult")).gameObject.activeSelf);
         Assert.Equal("1200", ((Text)Get(Get(win, "scoreText"), "scoreText")).text);
         Assert.Equal("1", ((Text)Get(win, "ticketText")).text);
+        Assert.Equal("550", ((Text)Get(win, "pearText")).text);
         Assert.Equal(4, StageDataContainer.GetNowStage());
         Assert.Equal(1200, StageDataContainer.GetMyMaxScore(3));
         Assert.Equal(1, QuestDataContainer.QuestCount[(int)E_QuestType.Contest_Try]);

@@ -180,6 +180,12 @@ public class HomeTests
         Assert.Equal(E_Language.English, LanguageContainer.NowLanguage);
         Assert.Equal("Option", title.text);
         Assert.False(SoundControl.GetSoundEffectMute());
+
+        // 같은 창을 다시 열어도 영어 그대로
+        option.gameObject.SetActive(false);
+        option.gameObject.SetActive(true);
+        Assert.True(((UI_Toggle)Get(option, "languageToggle")).IsOn);
+        Assert.Equal(E_Language.English, LanguageContainer.NowLanguage);
         Assert.Empty(Host.Errors);
     }
 

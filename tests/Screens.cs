@@ -405,7 +405,7 @@ public static class Screens
         GameObject root = Root("DanceBattle");
         LepieDanceTest me = SoloScene.Lepie(root);
         DanceBattle.DanceBattleControl battle = Add<DanceBattle.DanceBattleControl>(root, "DanceBattleControl");
-        Set(battle, "danceChoiceControl", Add<DanceBattle.DanceChoiceControl>(root, "DanceChoiceControl"));
+        Set(battle, "danceChoiceControl", DanceChoice(root, out _));
         Set(battle, "rhytymGameControl", SoloScene.RhythmGame(root, me, Many(3, i => SoloScene.TouchPattern(201 + i))));
         Set(battle, "noticeText", Text(root, "RoundText"));
         Set(battle, "timer", Set(Add<Timer>(root, "Timer"), "timeText", Text(root, "TimeText")));
@@ -565,7 +565,6 @@ public static class Screens
         Set(solo, "lepieDance", SoloScene.Lepie(root));
         Set(solo, "topAnimator", Animator(root, "TopAnimator"));
         Set(solo, "cameraAnimator", Animator(root, "CameraAnimator"));
-        Set(solo, "fade", Set(Add<UI_Fade>(root, "Fade"), "fadeImage", Image(root, "FadeImage")));
         Set(solo, "normalNote", notes[0]);
         Set(solo, "doubleNote", new[] { notes[1], notes[2] });
         Set(solo, "dragNote", dragNote);
@@ -876,7 +875,7 @@ public static class Screens
         Set(background, "stageBackgrounds", Many(4, i => Child(background.gameObject, "Background" + (i + 1))));
         Set(Add<UI_Level>(root, "Level"), "level", Text(root, "LevelText"));
         UI_XpBar xpBar = Add<UI_XpBar>(root, "XpBar");
-        Set(xpBar, "xpBarImage", Image(xpBar.gameObject, "Fill"));
+        Set(xpBar, "xpBarImage", Set(Image(xpBar.gameObject, "Fill"), "m_FillAmount", 0f));
         Set(xpBar, "percentageText", Text(xpBar.gameObject, "Percentage"));
         Set(xpBar, "textActiceRect", new[] { new Vector2(-100, 0), new Vector2(100, 0) });
         Home.LepieScriptBubble bubble = Add<Home.LepieScriptBubble>(root, "ScriptBubble");
@@ -1030,6 +1029,24 @@ public static class Screens
         return ContestStage<DanceBattle.DanceContestControl>("DanceBattle", patterns.ToArray());
     }
 
+    // 대회와 1:1 배틀의 춤 고르기 : 덱의 춤 버튼들 , 춤 버튼 , 고른 춤 아이콘
+    private static DanceBattle.DanceChoiceControl DanceChoice(GameObject _parent, out Button _danceButton)
+    {
+        DanceBattle.DanceChoiceControl choice = Add<DanceBattle.DanceChoiceControl>(_parent, "DanceChoiceControl");
+        DanceBattle.UI_DanceChoice origin = DanceChoiceButtonPrefab();
+        ((Image)Get(origin, "lockIcon")).gameObject.SetActive(false);
+        Set(choice, "danceChoiceButtonOrigin", origin);
+        Set(choice, "danceCoiceButtonParent", choice.transform);
+        _danceButton = Add<Button>(_parent, "DanceButton");
+        _danceButton.interactable = false;
+        Set(choice, "danceButton", _danceButton);
+        Set(choice, "danceButtonText", Text(_parent, "DanceButtonText"));
+        Set(choice, "danceChoiceAnimator", Animator(_parent, "DanceChoiceAnimator"));
+        Set(choice, "choicedDanceIcon", Set(Add<ChoicedDanceIcon>(_parent, "ChoicedDanceIcon"), "icons", Images(_parent, "ChoicedIcon", 3)));
+        Set(choice, "danceIconsBackground", Image(_parent, "IconsBackground"));
+        return choice;
+    }
+
     // 대회 무대 (대회 , 튜토리얼 대회) : 레피와 라이벌 셋 , 춤 고르기 , 점수 바 , 배경 , 리듬게임 , 결과 둘을 control 의 필드에
     private static T ContestStage<T>(string _name, NewRhythmPattern[] _patterns) where T : MonoBehaviour
     {
@@ -1047,18 +1064,7 @@ public static class Screens
         Set(ranker, "names", Texts(ranker.gameObject, "Name", 3));
         Set(ranker, "me", me);
 
-        DanceBattle.DanceChoiceControl choice = Add<DanceBattle.DanceChoiceControl>(root, "DanceChoiceControl");
-        DanceBattle.UI_DanceChoice origin = DanceChoiceButtonPrefab();
-        ((Image)Get(origin, "lockIcon")).gameObject.SetActive(false);
-        Set(choice, "danceChoiceButtonOrigin", origin);
-        Set(choice, "danceCoiceButtonParent", choice.transform);
-        Button danceButton = Add<Button>(root, "DanceButton");
-        danceButton.interactable = false;
-        Set(choice, "danceButton", danceButton);
-        Set(choice, "danceButtonText", Text(root, "DanceButtonText"));
-        Set(choice, "danceChoiceAnimator", Animator(root, "DanceChoiceAnimator"));
-        Set(choice, "choicedDanceIcon", Set(Add<ChoicedDanceIcon>(root, "ChoicedDanceIcon"), "icons", Images(root, "ChoicedIcon", 3)));
-        Set(choice, "danceIconsBackground", Image(root, "IconsBackground"));
+        DanceBattle.DanceChoiceControl choice = DanceChoice(root, out Button danceButton);
         ContestScoreBar bar = Add<ContestScoreBar>(root, "ContestScoreBar");
         Set(bar, "fillRect", Child(bar.gameObject, "Fill").transform);
         foreach (string medal in new[] { "bronzeMedal", "silverMedal", "goldMedal" })

@@ -20,6 +20,9 @@ public class ShopTests
     public void TicketsComeBackEveryFifteenMinutesAndShellsShow()
     {
         Screens.NewWorld();
+        // 저장된 조개를 읽기 전에 더해도 저장된 조개에 더한다
+        ObscuredPrefs.SetInt("Pear", 900);
+        MoneyData.Addpear(100);
         GameObject home = OpenHome();
         Text count = Named<Text>(home, "TicketCount");
         Text time = Named<Text>(home, "TicketTime");
@@ -33,6 +36,16 @@ public class ShopTests
         Host.Run(60, 1f);
         Assert.Equal("4", count.text);
         Assert.Equal("14:00", time.text);
+
+        // 그 1 분이 실제로 흐른 뒤 장면이 바뀌면 다시 빼지 않는다
+        Set(TicketData.Instance, "beforeTime", (System.TimeSpan)Get(TicketData.Instance, "beforeTime") - System.TimeSpan.FromMinutes(1));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
+        Host.Frame();
+        home = OpenHome();
+        count = Named<Text>(home, "TicketCount");
+        time = Named<Text>(home, "TicketTime");
+        money = Named<Text>(home, "MoneyText");
+        Assert.StartsWith("13:5", time.text);
         Host.Run(840, 1f);
         Assert.Equal("5", count.text);
         Host.Run(1, 1f);

@@ -57,6 +57,26 @@ public class SoloTests
     }
 
     [Fact]
+    public void AMissCardGivesNoDance()
+    {
+        Screens.NewWorld();
+        DanceSoloControl solo = SoloScene.Build();
+        NewRhythmControl rhythm = (NewRhythmControl)Get(solo, "rhythmControl");
+        SoloResult_Clear clear = (SoloResult_Clear)Get(solo, "soloResult_Clear");
+        Assert.True(Host.RunUntil(() => SoloScene.TapSmallestRings(rhythm) >= 0 && clear.gameObject.activeInHierarchy));
+        Host.Frame();
+
+        // 이 씨앗에서 첫 카드는 꽝
+        Random.InitState(4);
+        clear.OpenCardSetting(0);
+        Assert.Equal(0, ((Card[])Get(clear, "cards"))[0].CardNum);
+        clear.ToHome();
+        Assert.Equal(0, QuestDataContainer.QuestCount[(int)E_QuestType.Get_Dance]);
+        Assert.Equal(0, HomeBeforeSceneControl.soloGetDance);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void NoTicketOpensTheTicketShopAndAnOwnedCardPaysShells()
     {
         Screens.NewWorld();
@@ -83,6 +103,8 @@ public class SoloTests
     {
         Screens.NewWorld();
         DanceSoloControl solo = SoloScene.Build();
+        // 없어도 되는 페이드 없이
+        Set(solo, "fade", null);
         SoloResult_Fail fail = (SoloResult_Fail)Get(solo, "soloResult_Fail");
         Assert.True(Host.RunUntil(() => fail.gameObject.activeInHierarchy));
         Host.Run(2);
