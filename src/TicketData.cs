@@ -69,6 +69,7 @@ public class TicketData
         // 남은 시간은 이 시간부터 센다
         beforeTime = nowTime;
 
+
         ObscuredPrefs.SetInt("Ticket_Hour", nowTime.Hours);
         ObscuredPrefs.SetInt("Ticket_Minute", nowTime.Minutes);
         ObscuredPrefs.SetInt("Ticket_Second", nowTime.Seconds);
@@ -91,6 +92,7 @@ public class TicketData
         ObscuredPrefs.SetInt("Ticket_Minute_Left", leftTime.Minutes);
         ObscuredPrefs.SetInt("Ticket_Second_Left", leftTime.Seconds);
         SaveNowTime();
+
 
     }
 
