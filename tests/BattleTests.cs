@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SceneBuilder;
 
-// 1:1 배틀(J13) , 물고기 바 리듬게임(J14) , 튜토리얼(J15)
+// 1:1 배틀 , 물고기 바 리듬게임 , 튜토리얼
 public class BattleTests
 {
     private static string Shown(object _target, string _field)

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SceneBuilder;
 
-// 춤 덱 , 스테이지 고르기 , 춤 대회 (J10-J12)
+// 춤 덱 , 스테이지 고르기 , 춤 대회
 public class ContestTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SceneBuilder;
 
-// 홈 화면 : 춤 , 옷 , 옵션과 언어 , 종료와 초기화 , 홈의 부품들 (J6 , J7 , J16 - J18)
+// 홈 화면 : 춤 , 옷 , 옵션과 언어 , 종료와 초기화 , 홈의 부품들
 public class HomeTests
 {
     private static T Pick<T>(Component _container, int _num) where T : Component

@@ -88,7 +88,7 @@ public static class Screens
     }
     #endregion
 
-    #region Solo lesson and touch rhythm game (J8, J9)
+    #region Solo lesson and touch rhythm game
     // 패턴 프리팹 : 터치 노트 , 더블 노트 , 롱 노트 , 드래그 노트
     public static NewRhythmPattern MixedPattern(int _dance)
     {
@@ -196,8 +196,8 @@ public static class Screens
     }
     #endregion
 
-    #region J1-J5
-    // 홈 화면 (J1-J5): 조개와 티켓 , 퀘스트 아이콘 , 스킬 버튼 "1" , 룰렛 셋 , 상점 버튼이 여는 상점 ; 팝업 (퀘스트 , 상점 , 룰렛 보상 , 춤 팩)
+    #region Home: shells, tickets, skills, quests, roulette and shop
+    // 홈 화면: 조개와 티켓 , 퀘스트 아이콘 , 스킬 버튼 "1" , 룰렛 셋 , 상점 버튼이 여는 상점 ; 팝업 (퀘스트 , 상점 , 룰렛 보상 , 춤 팩)
     public static GameObject ShopHome()
     {
         GameObject root = Root("Main");
@@ -398,7 +398,7 @@ public static class Screens
     }
     #endregion
 
-    #region Battle and tutorials (J13-J15)
+    #region Battle and tutorials
     // 1:1 배틀 : 30 초 타이머 , 두 레피의 상태 , 터치 리듬게임 (춤 201-203) , 결과 둘
     public static DanceBattle.DanceBattleControl Battle()
     {
@@ -684,7 +684,7 @@ public static class Screens
     }
     #endregion
 
-    #region Home (J6, J7, J16-J18)
+    #region Home
     // 탭 목록 : 고른 탭의 버튼만 눌리지 않는다
     public static UI_ScrollTagList TagList(GameObject _parent, int _count)
     {
@@ -891,7 +891,7 @@ public static class Screens
     }
     #endregion
 
-    #region Contest (J10-J12)
+    #region Contest
     // 별 등급 하나 , 또는 스테이지들의 스크롤 : 가로 스크롤바의 값이 지금 요소를 정한다
     public static UI_FadeScroll FadeScroll(GameObject _parent, string _name)
     {

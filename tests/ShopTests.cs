@@ -6,7 +6,7 @@ using Xunit;
 using static SceneBuilder;
 using static Screens;
 
-// J1-J5: 조개와 티켓, 스킬, 퀘스트, 룰렛, 상점
+// 조개와 티켓, 스킬, 퀘스트, 룰렛, 상점
 public class ShopTests
 {
     private static GameObject OpenHome()

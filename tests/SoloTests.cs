@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SceneBuilder;
 
-// 솔로 레슨(J8)과 터치 리듬게임(J9)
+// 솔로 레슨과 터치 리듬게임
 public class SoloTests
 {
     [Theory]
