@@ -23,9 +23,9 @@ public static class SoloScene
         return note;
     }
 
-    public static Paaaatern Timing(float _nextTime)
+    public static Pattern Timing(float _nextTime)
     {
-        Paaaatern timing = new Paaaatern();
+        Pattern timing = new Pattern();
         timing.nextTime = _nextTime;
         return timing;
     }

@@ -49,8 +49,8 @@ public class ContestScoreBar : MonoBehaviour {
         NewRhythmScore.Instance.AddScoreEvent -= SetScore;
         danceChoiceControl.ChangeChoiceDanceNumEvent -= SetChoieFill;
     }
-    public void Setttttt(float _H) {
-        fillRect.sizeDelta = new Vector2(_H, fillRect.rect.height);
+    public void SetFillWidth(float _width) {
+        fillRect.sizeDelta = new Vector2(_width, fillRect.rect.height);
     }
 
     public void Init(int _goldScore, int _silverScore, int _bronzeScore) {
@@ -211,7 +211,7 @@ public class ContestScoreBar : MonoBehaviour {
         Vector2 goalVector = new Vector2(_goalWidth, fillRect.rect.height);
 
         while (t < 1.0f) {
-            Setttttt(Mathf.Lerp(fillRect.rect.width, goalVector.x, 0.6f));
+            SetFillWidth(Mathf.Lerp(fillRect.rect.width, goalVector.x, 0.6f));
 
             t += Time.deltaTime;
 

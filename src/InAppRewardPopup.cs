@@ -48,7 +48,7 @@ public class InAppRewardPopup : AnimationPopup
         }
     }
 
-    public void GetRouletteReward(Roulette _roulette, RouletteElement _e_RouletteReward, bool _isAds)
+    public void GetRouletteReward(Roulette _roulette, RouletteElement _rouletteElement, bool _isAds)
     {
         nowRoulette = _roulette;
         OpenPopup();
@@ -92,13 +92,13 @@ public class InAppRewardPopup : AnimationPopup
             indexText.text = "You find ";
         }
 
-        switch (_e_RouletteReward.E_RouletteReward)
+        switch (_rouletteElement.E_RouletteReward)
         {
             case E_RouletteReward.Hat:
             case E_RouletteReward.Cloth:
             case E_RouletteReward.Shoes:
             case E_RouletteReward.Acc:
-                costumeValue = _e_RouletteReward.GetRandomDress();
+                costumeValue = _rouletteElement.GetRandomDress();
                 
                 if (costumeValue < 250)
                 {
@@ -137,7 +137,7 @@ public class InAppRewardPopup : AnimationPopup
             case E_RouletteReward.Pear_1500:
             case E_RouletteReward.Pear_3000:
             case E_RouletteReward.Pear_5000:
-                pearCount = int.Parse(_e_RouletteReward.E_RouletteReward.ToString().Split('_')[1]);
+                pearCount = int.Parse(_rouletteElement.E_RouletteReward.ToString().Split('_')[1]);
                 if (LanguageContainer.IsNowKorea())
                 {
                     indexText.text += "<color=#0045FF>" + "조개 " + pearCount + "개</color>";
@@ -153,7 +153,7 @@ public class InAppRewardPopup : AnimationPopup
             case E_RouletteReward.Ticket_2:
             case E_RouletteReward.Ticket_3:
             case E_RouletteReward.Ticket_5:
-                ticketCount = int.Parse(_e_RouletteReward.E_RouletteReward.ToString().Split('_')[1]);
+                ticketCount = int.Parse(_rouletteElement.E_RouletteReward.ToString().Split('_')[1]);
                 if (LanguageContainer.IsNowKorea())
                 {
                     indexText.text += "<color=#0045FF>" + "티켓" + ticketCount + "개</color>";
@@ -190,7 +190,7 @@ public class InAppRewardPopup : AnimationPopup
         }
     }
 
-    public bool CheckIsOverDress(int _dressCount)
+    public bool CheckIsOverDress(int _dressValue)
     {
         if(DressBoughtData.GetBoughtDress(costumeValue))
         {

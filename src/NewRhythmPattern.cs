@@ -6,7 +6,7 @@ using UnityEngine;
 // appearPosition 에 , time 은 노트 판정 링이 줄어드는 시간(0 이면 노트의 값) , nextTime 뒤에 다음 요소.
 public class NewRhythmPattern : MonoBehaviour
 {
-    [SerializeField] private Paaaatern[] patterns = new Paaaatern[0];
+    [SerializeField] private Pattern[] patterns = new Pattern[0];
 
     private bool isPlaying = false;
     private bool[] isJudged;

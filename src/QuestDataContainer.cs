@@ -37,7 +37,7 @@ public class QuestDataContainer : MonoBehaviour{
     }
     #region SetQuest
     public static void SetQuest(){
-        bool isNotFind = false;
+        bool isDuplicate = false;
         for(int i = 0; i < nowQuest.Length; i++){ 
             if(!clearQuest[i]){
                 nowQuest[i] = -1;
@@ -46,18 +46,18 @@ public class QuestDataContainer : MonoBehaviour{
         }
         int j = 0;
         while(j < nowQuest.Length){
-            isNotFind = false;
+            isDuplicate = false;
             
             if(nowQuest[j] == -1){
                 nowQuest[j] = UnityEngine.Random.Range(0 , questDatas_s.Length);
                 for(int k = 0; k < nowQuest.Length; k++){
                     if(j != k && nowQuest[j] == nowQuest[k]){
-                        isNotFind = true;
+                        isDuplicate = true;
                     }
                 }
             }
-            if(isNotFind == false){
-                Debug.Log(isNotFind);
+            if(isDuplicate == false){
+                Debug.Log(isDuplicate);
                 j++;
             }else{
                 nowQuest[j] = -1;

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 [System.Serializable]
-public class Paaaatern
+public class Pattern
 {
     public float time;
     public Vector2 appearPosition;

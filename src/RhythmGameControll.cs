@@ -182,12 +182,12 @@ public class RhytymGameNodeIndex
 
     public void Init(RectTransform _nodeRecttransform)
     {
-        RectTransform y = rhytymGameNote.GetComponent<RectTransform>();
-        range[0].x = (((y.localPosition.x) - (y.rect.width / 2)) / (_nodeRecttransform.rect.width));
-        range[0].y = (((y.localPosition.x) + (y.rect.width / 2)) / (_nodeRecttransform.rect.width));
+        RectTransform noteTransform = rhytymGameNote.GetComponent<RectTransform>();
+        range[0].x = (((noteTransform.localPosition.x) - (noteTransform.rect.width / 2)) / (_nodeRecttransform.rect.width));
+        range[0].y = (((noteTransform.localPosition.x) + (noteTransform.rect.width / 2)) / (_nodeRecttransform.rect.width));
 
-        range[1].x = ((y.localPosition.x) - ((y.rect.width / 2) + 10)) / (_nodeRecttransform.rect.width);
-        range[1].y = ((y.localPosition.x) + ((y.rect.width / 2) + 10)) / (_nodeRecttransform.rect.width);
+        range[1].x = ((noteTransform.localPosition.x) - ((noteTransform.rect.width / 2) + 10)) / (_nodeRecttransform.rect.width);
+        range[1].y = ((noteTransform.localPosition.x) + ((noteTransform.rect.width / 2) + 10)) / (_nodeRecttransform.rect.width);
 
         for (int i = 0; i < 2; i++)
         {
@@ -214,7 +214,7 @@ public class RhytymGameNode : MonoBehaviour
     #region 객체 변수
     [SerializeField] Image fillImage;
     RectTransform fishBar;
-    List<RhytymGameNodeIndex> rhyRhytymGameNodeIndexs = new List<RhytymGameNodeIndex>();
+    List<RhytymGameNodeIndex> rhytymGameNodeIndexs = new List<RhytymGameNodeIndex>();
     #endregion
 
     #region 에디터 변수
@@ -262,11 +262,11 @@ public class RhytymGameNode : MonoBehaviour
         RhytymGameNote[] rhytymGameNotes = GetComponentsInChildren<RhytymGameNote>();
         for (int i = 0; i < rhytymGameNotes.Length; i++)
         {
-            rhyRhytymGameNodeIndexs.Add(new RhytymGameNodeIndex());
-            rhyRhytymGameNodeIndexs[i].RhytymGameNote = rhytymGameNotes[i];
+            rhytymGameNodeIndexs.Add(new RhytymGameNodeIndex());
+            rhytymGameNodeIndexs[i].RhytymGameNote = rhytymGameNotes[i];
 
 
-            rhyRhytymGameNodeIndexs[i].Init(rectTransform);
+            rhytymGameNodeIndexs[i].Init(rectTransform);
         }
     }
 
@@ -279,13 +279,13 @@ public class RhytymGameNode : MonoBehaviour
         {
             fillImage.fillAmount += (1 / rectTransform.rect.width) * speed * Time.deltaTime * 60;
             FollowBar();
-            if (rhyRhytymGameNodeIndexs.Count > nowNoteIndex)
+            if (rhytymGameNodeIndexs.Count > nowNoteIndex)
             {
-                if (rhyRhytymGameNodeIndexs[nowNoteIndex].Range[1].y <= fillImage.fillAmount)
+                if (rhytymGameNodeIndexs[nowNoteIndex].Range[1].y <= fillImage.fillAmount)
                 {
-                    rhyRhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.Miss();
+                    rhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.Miss();
 
-                    if (rhyRhytymGameNodeIndexs[nowNoteIndex].Range[1].y != 1)
+                    if (rhytymGameNodeIndexs[nowNoteIndex].Range[1].y != 1)
                     {
                         nowNoteIndex++;
                     }
@@ -300,18 +300,18 @@ public class RhytymGameNode : MonoBehaviour
     }
     public void CheckNode(bool _isDown)
     {
-        if (rhyRhytymGameNodeIndexs.Count > nowNoteIndex)
+        if (rhytymGameNodeIndexs.Count > nowNoteIndex)
         {
-            if (rhyRhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.IsDownNote == _isDown)
+            if (rhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.IsDownNote == _isDown)
             {
-                if (rhyRhytymGameNodeIndexs[nowNoteIndex].Range[0].y >= fillImage.fillAmount && rhyRhytymGameNodeIndexs[nowNoteIndex].Range[0].x <= fillImage.fillAmount)
+                if (rhytymGameNodeIndexs[nowNoteIndex].Range[0].y >= fillImage.fillAmount && rhytymGameNodeIndexs[nowNoteIndex].Range[0].x <= fillImage.fillAmount)
                 {
-                    rhyRhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.Judgement(E_NoteState.Perfect);
+                    rhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.Judgement(E_NoteState.Perfect);
                 }
 
-                else if (rhyRhytymGameNodeIndexs[nowNoteIndex].Range[1].y >= fillImage.fillAmount && rhyRhytymGameNodeIndexs[nowNoteIndex].Range[1].x <= fillImage.fillAmount)
+                else if (rhytymGameNodeIndexs[nowNoteIndex].Range[1].y >= fillImage.fillAmount && rhytymGameNodeIndexs[nowNoteIndex].Range[1].x <= fillImage.fillAmount)
                 {
-                    rhyRhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.Judgement(E_NoteState.Good);
+                    rhytymGameNodeIndexs[nowNoteIndex].RhytymGameNote.Judgement(E_NoteState.Good);
                 }
             }
         }
@@ -348,9 +348,9 @@ public class RhytymGameNode : MonoBehaviour
         fillImage.fillAmount = 0;
         nowNoteIndex = 0;
         isPlaying = false;
-        for (int i = 0; i < rhyRhytymGameNodeIndexs.Count; i++)
+        for (int i = 0; i < rhytymGameNodeIndexs.Count; i++)
         {
-            rhyRhytymGameNodeIndexs[i].RhytymGameNote.ResetNote();
+            rhytymGameNodeIndexs[i].RhytymGameNote.ResetNote();
         }
     }
     #endregion

@@ -34,14 +34,14 @@ public class RhytymGameControl : MonoBehaviour
     {
         get
         {
-            float score = 0;
+            float progress = 0;
 
             for(int i = 0; i < rhytymGamePatterns.Length; i++)
             {
-                score += rhytymGamePatterns[i].Progress;
+                progress += rhytymGamePatterns[i].Progress;
             }
 
-            return score;
+            return progress;
         }
     }
 

@@ -9,7 +9,7 @@ public class Roulette : MonoBehaviour
     private RouletteScroll rouletteScroll;
     [SerializeField]
     private InAppRewardPopup rewardPopup;
-    private RouletteElement temp;
+    private RouletteElement selectedElement;
     private E_RouletteReward e_RouletteReward;
     [SerializeField]
     private E_RouletteType e_RouletteType;
@@ -100,8 +100,8 @@ public class Roulette : MonoBehaviour
     {
         SoundControl.SetPitch(E_SoundType.Roulette, 1f);
 
-        if (temp != null)
-            temp.DeSelect();
+        if (selectedElement != null)
+            selectedElement.DeSelect();
 
         SetReward();
         yield return new WaitForSeconds(3f);
@@ -136,10 +136,10 @@ public class Roulette : MonoBehaviour
 
         while (true)
         {
-            temp = rouletteScroll.GetNowElement();
-            if(temp != null)
+            selectedElement = rouletteScroll.GetNowElement();
+            if(selectedElement != null)
             {
-                if(temp.E_RouletteReward == e_RouletteReward)
+                if(selectedElement.E_RouletteReward == e_RouletteReward)
                 {
                     rouletteScroll.Speed = 0f;
                     break;
@@ -149,18 +149,18 @@ public class Roulette : MonoBehaviour
             yield return null;
         }
 
-        temp.Select();
+        selectedElement.Select();
         rouletteSound.StopLoop();
 
         yield return new WaitForSeconds(1f);
 
         if (e_RouletteType == E_RouletteType.Roulette_Ads)
         {
-            rewardPopup.GetRouletteReward(this, temp, true);
+            rewardPopup.GetRouletteReward(this, selectedElement, true);
         }
         else
         {
-            rewardPopup.GetRouletteReward(this, temp, false);
+            rewardPopup.GetRouletteReward(this, selectedElement, false);
         }
     }
 

@@ -71,7 +71,7 @@ public class RouletteElement : MonoBehaviour
     public int GetRandomDress()
     {
         DressData[] m_dressDatas = new DressData[0];
-        int tresult = 0;
+        int dressNum = 0;
         bool isBought = false;
 
         switch (e_RouletteReward)
@@ -94,19 +94,19 @@ public class RouletteElement : MonoBehaviour
         }
         while (true)
         {
-            tresult = m_dressDatas[UnityEngine.Random.Range(0, m_dressDatas.Length)].num;
-            if (tresult % 250 == 0 || tresult > 1000)
+            dressNum = m_dressDatas[UnityEngine.Random.Range(0, m_dressDatas.Length)].num;
+            if (dressNum % 250 == 0 || dressNum > 1000)
             {
 
             }
-            else if (DressBoughtData.GetBoughtDress(tresult) && !isBought)
+            else if (DressBoughtData.GetBoughtDress(dressNum) && !isBought)
             {
                 isBought = true;
             }
             else
                 break;
         }
-        return tresult;
+        return dressNum;
     }
 
     public void Select()

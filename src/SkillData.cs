@@ -53,7 +53,7 @@ public class SkillData
         SaveSkillLevel();
     }
 
-    public float GetXX(E_SkillPassive e_SkillPassive)
+    public float GetCostRate(E_SkillPassive e_SkillPassive)
     {
         switch (e_SkillPassive)
         {
@@ -109,10 +109,10 @@ public class SkillData
     public int GetCost(E_SkillPassive e_SkillPassive)
     {
         int cost = GetDefaultCost(e_SkillPassive);
-        float variable = Mathf.Pow(GetXX(e_SkillPassive), skillLevel[(int)e_SkillPassive]);
+        float costRate = Mathf.Pow(GetCostRate(e_SkillPassive), skillLevel[(int)e_SkillPassive]);
         if (skillLevel[(int)e_SkillPassive] > 0)
         {
-            cost = (int)(cost * variable);
+            cost = (int)(cost * costRate);
         }
         else
         {
@@ -125,11 +125,11 @@ public class SkillData
     public int GetCost(E_SkillPassive e_SkillPassive, int _level)
     {
         int cost = GetDefaultCost(e_SkillPassive);
-        float variable = GetXX(e_SkillPassive);
+        float costRate = GetCostRate(e_SkillPassive);
 
         for (int i = 0; i < _level; i++)
         {
-            cost = (int)(cost * variable);
+            cost = (int)(cost * costRate);
         }
 
         return cost;

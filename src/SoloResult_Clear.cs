@@ -68,10 +68,10 @@ public class SoloResult_Clear : MonoBehaviour
             return;
         }
 
-        int[] danceFolw = new int[3];
-        for (int i = 0; i < danceFolw.Length; i++)
+        int[] appearPercentages = new int[3];
+        for (int i = 0; i < appearPercentages.Length; i++)
         {
-            danceFolw[i] = GetAppearPercentage(DanceDataContainer.SearchDance(cardsssss[i]).star);
+            appearPercentages[i] = GetAppearPercentage(DanceDataContainer.SearchDance(cardsssss[i]).star);
         }
 
         for (int looper = 0; looper < 1;)
@@ -82,18 +82,18 @@ public class SoloResult_Clear : MonoBehaviour
                     int allPercentage = 0;
                     int percentage = 0;
 
-                    for (int i = 0; i < danceFolw.Length; i++)
+                    for (int i = 0; i < appearPercentages.Length; i++)
                     {
-                        allPercentage += danceFolw[i];
+                        allPercentage += appearPercentages[i];
                     }
 
                     int risult = UnityEngine.Random.Range(0, allPercentage);
-                    for (int i = 0; i < danceFolw.Length; i++)
+                    for (int i = 0; i < appearPercentages.Length; i++)
                     {
                         percentage = 0;
                         for (int j = 0; j <= i; j++)
                         {
-                            percentage += danceFolw[j];
+                            percentage += appearPercentages[j];
                         }
 
                         if(risult < percentage)

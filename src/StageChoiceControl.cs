@@ -41,7 +41,7 @@ public class StageChoiceControl : MonoBehaviour
     [SerializeField]
     private StageRankUI[] stageRankUIs;
 
-    int choiceDance = 1;
+    int choiceStage = 1;
 
     private void Start()
     {
@@ -86,9 +86,9 @@ public class StageChoiceControl : MonoBehaviour
 
     public void SetStageDescript(int _stage)
     {
-        choiceDance = _stage + 1;
+        choiceStage = _stage + 1;
 
-        if (choiceDance > StageDataContainer.GetNowStage())
+        if (choiceStage > StageDataContainer.GetNowStage())
         {
             noneStartImage.gameObject.SetActive(true);
         }
@@ -233,7 +233,7 @@ public class StageChoiceControl : MonoBehaviour
 
     public void StartGame()
     {
-        DanceContestControl.Stage = choiceDance;
+        DanceContestControl.Stage = choiceStage;
         SceneMove.SceneChange_s("DanceBattle");
     }
 

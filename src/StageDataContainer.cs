@@ -90,26 +90,26 @@ public class StageDataContainer : MonoBehaviour{
     public static int[] GetStageScore(int _stage){
         EnemyData enemyData = GetStageData(_stage);
         int myScore = GetMyMaxScore(enemyData.stageNum);
-        bool[] asd = new bool[3];
-        int work = -1;
+        bool[] doRankShow = new bool[3];
+        int me = -1;
         int[] score = new int[3];
         if(enemyData.score_gold > myScore){
-            asd[0] = true;
+            doRankShow[0] = true;
             score[0] = enemyData.score_gold;
         }
         if(enemyData.score_silver > myScore){
-            asd[1] = true;
+            doRankShow[1] = true;
             score[1] = enemyData.score_silver;
         }
         if(enemyData.score_bronze > myScore){
-            asd[2] = true;
+            doRankShow[2] = true;
             score[2] = enemyData.score_bronze;
         }
         
-        for(int i = 0; i < asd.Length; i++){
-            if(asd[i] == false){
-                work = i;
-                asd[i] = true;
+        for(int i = 0; i < doRankShow.Length; i++){
+            if(doRankShow[i] == false){
+                me = i;
+                doRankShow[i] = true;
                 switch(i){
                     case 0:
                         score[i] = myScore;
@@ -126,11 +126,11 @@ public class StageDataContainer : MonoBehaviour{
                 break;
             }
         }
-        if(work == 0){
+        if(me == 0){
             score[1] = enemyData.score_gold;
             score[2] = enemyData.score_silver;
         }
-        if(work == 1){
+        if(me == 1){
             score[2] = enemyData.score_silver;
         }
         

@@ -98,10 +98,10 @@ public class TicketData
 
     public void Setting()
     {
-        DateTime nowTimeDivideBeforeTime = DateTime.Now;
-        nowTimeDivideBeforeTime -= beforeTime;
-        Debug.Log(nowTimeDivideBeforeTime);
-        TimeSpan divTime = new TimeSpan(nowTimeDivideBeforeTime.Hour, nowTimeDivideBeforeTime.Minute, nowTimeDivideBeforeTime.Second);
+        DateTime nowTimeMinusBeforeTime = DateTime.Now;
+        nowTimeMinusBeforeTime -= beforeTime;
+        Debug.Log(nowTimeMinusBeforeTime);
+        TimeSpan divTime = new TimeSpan(nowTimeMinusBeforeTime.Hour, nowTimeMinusBeforeTime.Minute, nowTimeMinusBeforeTime.Second);
         bool isRefresh = false;
         while (TimeSpan.Compare(divTime, ticketTimeInterval) == 1)
         {
