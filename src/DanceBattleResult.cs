@@ -99,7 +99,7 @@ public class DanceBattleResult : MonoBehaviour
             case "Costume":
                 if (DressDataContainer.SearchDress(_dataTemp.bonus_num) != null)
                 {
-                    if ((int)LanguageContainer.NowLanguage == 0)
+                    if (LanguageContainer.NowLanguage == E_Language.Korea)
                     {
                         costumeBonusKindText.text = string.Format("{0} 보너스 {1}",
                         DressDataContainer.SearchDress(_dataTemp.bonus_num).name_k,
@@ -134,7 +134,7 @@ public class DanceBattleResult : MonoBehaviour
             case "Dance":
                 if (DanceDataContainer.SearchDance(_dataTemp.bonus_num) != null)
                 {
-                    if ((int)LanguageContainer.NowLanguage == 0)
+                    if (LanguageContainer.NowLanguage == E_Language.Korea)
                     {
                         costumeBonusKindText.text = string.Format("{0} 보너스",
                       DanceDataContainer.SearchDance(_dataTemp.bonus_num).name_k);

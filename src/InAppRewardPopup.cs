@@ -72,7 +72,7 @@ public class InAppRewardPopup : AnimationPopup
 
         rouletteTemp = _roulette;
 
-        if ((int)LanguageContainer.NowLanguage==(int)E_Language.Korea)
+        if (LanguageContainer.NowLanguage == E_Language.Korea)
         {
             switch (_roulette.GET_E_RouletteType)
             {

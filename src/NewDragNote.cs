@@ -120,7 +120,7 @@ public class NewDragNote : MonoBehaviour,IEndDragHandler,IBeginDragHandler
             dragNote[i].Stop();
         }
 
-        backgroundFillImage.color = new Color(1, 0.34509805f, 0.19215687f);
+        backgroundFillImage.color = NewNote.MissColor;
 
         dragNote[0].Miss();
         dragNote[1].MissNoneJudgement();

@@ -43,7 +43,7 @@ public class RhythmGameScore : MonoBehaviour
         scoreText.text = score.ToString();
         judgement[(int)e_RhythmGameJudgement]++;
 
-        AddScoreTextAppear("+" + _addCount.ToString(), (int)e_RhythmGameJudgement == 0 ? new Color(0f, 69f/255f, 1f) : new Color(0f, 0f, 0f));
+        AddScoreTextAppear("+" + _addCount.ToString(), e_RhythmGameJudgement == E_RhythmGameJudgement.Perfect ? new Color(0f, 69f/255f, 1f) : new Color(0f, 0f, 0f));
     }
 
     public void MinusScore(E_RhythmGameJudgement e_RhythmGameJudgement, int _minusCount)

@@ -101,7 +101,7 @@ public class RhytymGameNote : MonoBehaviour
         {
             if (e_NoteState == E_NoteState.Miss && linkNote.e_NoteState == E_NoteState.Miss && !isMiss)
             {
-                noteColorImage.color = new Color(1f, 0.34509805f, 0.19215687f);
+                noteColorImage.color = NewNote.MissColor;
                 isMiss = true;
 
 
@@ -123,7 +123,7 @@ public class RhytymGameNote : MonoBehaviour
         else
         {
             rhytymGamePattern.AddScore(E_RhythmGameJudgement.Miss, -score);
-            noteColorImage.color = new Color(1f, 0.34509805f, 0.19215687f);
+            noteColorImage.color = NewNote.MissColor;
             if (MissEvent != null)
             {
                 MissEvent();

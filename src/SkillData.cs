@@ -103,7 +103,7 @@ public class SkillData
 
     public float GetPerfectBonus()
     {
-        return skillLevel[0] / 100f;
+        return skillLevel[(int)E_SkillPassive.PerfectBonus] / 100f;
     }
 
     public int GetCost(E_SkillPassive e_SkillPassive)
@@ -137,37 +137,37 @@ public class SkillData
 
     public float GetGoodBonus()
     {
-        return skillLevel[1] / 100f;
+        return skillLevel[(int)E_SkillPassive.GoodBonus] / 100f;
     }
 
     public float GetDragBonus()
     {
-        return skillLevel[2] / 100f;
+        return skillLevel[(int)E_SkillPassive.DragBonus] / 100f;
     }
 
     public float GetTabBonus()
     {
-        return skillLevel[3] / 100f;
+        return skillLevel[(int)E_SkillPassive.TabBonus] / 100f;
     }
 
     public float GetMissGuardPercent()
     {
-        return skillLevel[4];
+        return skillLevel[(int)E_SkillPassive.MissGuardPercent];
     }
 
     public float GetRespawnPercent()
     {
-        return skillLevel[5];
+        return skillLevel[(int)E_SkillPassive.RespawnPercent];
     }
 
     public float GetStageClearBonus()
     {
-        return skillLevel[6] / 100f;
+        return skillLevel[(int)E_SkillPassive.StageClearBonus] / 100f;
     }
 
     public float GetAllPerfectBonus()
     {
-        return skillLevel[7] / 100f;
+        return skillLevel[(int)E_SkillPassive.AllPerfectBonus] / 100f;
     }
 
     public string GetSkillDiscript(E_SkillPassive e_SkillPassive, E_Language _e_Language)

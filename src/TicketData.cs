@@ -131,7 +131,7 @@ public class TicketData
 
     public void MinusLeftTime()
     {
-        if (ticket >= 5)
+        if (ticket >= maxTicketCount)
         {
             leftTime = new TimeSpan(0, 0, 0);
             return;
@@ -173,7 +173,7 @@ public class TicketData
     }
     public void MinusTicket()
     {
-        if (ticket >= 5)
+        if (ticket >= maxTicketCount)
         {
             leftTime = ticketTimeInterval;
             SaveLeftTime();

@@ -67,9 +67,9 @@ public class TutorialDrag : MonoBehaviour, IEndDragHandler, IBeginDragHandler
 
     public void CheckSkill()
     {
-        EraserMode(SkillControl.SkillNum == 1 ? true : false);
-        SmallMode(SkillControl.SkillNum == 3 ? true : false);
-        Rotate_180Mode(SkillControl.SkillNum == 15 ? true : false);
+        EraserMode(SkillControl.SkillNum == 1);
+        SmallMode(SkillControl.SkillNum == 3);
+        Rotate_180Mode(SkillControl.SkillNum == 15);
     }
 
     private void OnDisable()
@@ -113,7 +113,7 @@ public class TutorialDrag : MonoBehaviour, IEndDragHandler, IBeginDragHandler
         {
             dragNote[i].Stop();
         }
-        backgroundFillImage.color = new Color(1f, 88 / 255.0f, 49 / 255.0f);
+        backgroundFillImage.color = NewNote.MissColor;
         dragNote[0].Miss();
         dragNote[1].MissNoneJudgement();
         dragNote[0].SetOutlineColor = NewNote.MissColor;

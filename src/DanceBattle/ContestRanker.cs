@@ -69,7 +69,7 @@ namespace DanceBattle
 				gold[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[0]);
 				gold[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[0]);
 				gold[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[0]);
-			    if ((int) LanguageContainer.NowLanguage == 0) names[0].text = _enemyData.name_gold;
+			    if (LanguageContainer.NowLanguage == E_Language.Korea) names[0].text = _enemyData.name_gold;
 			    else names[0].text = _enemyData.name_gold_e;
 			}
 			if (_enemyData.score_silver > highScore)
@@ -79,7 +79,7 @@ namespace DanceBattle
 				silver[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[1]);
 				silver[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[1]);
 				silver[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[1]);
-			    if ((int) LanguageContainer.NowLanguage == 0) names[1].text = _enemyData.name_silver;
+			    if (LanguageContainer.NowLanguage == E_Language.Korea) names[1].text = _enemyData.name_silver;
 			    else names[1].text = _enemyData.name_silver_e;
 			}
 			if (_enemyData.score_bronze > highScore)
@@ -89,7 +89,7 @@ namespace DanceBattle
 				bronze[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[2]);
 				bronze[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[2]);
 				bronze[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[2]);
-			    if ((int) LanguageContainer.NowLanguage == 0) names[2].text = _enemyData.name_bronze;
+			    if (LanguageContainer.NowLanguage == E_Language.Korea) names[2].text = _enemyData.name_bronze;
 			    else names[2].text = _enemyData.name_bronze_e;
 			}
 			for (int i = 0; i < failCheck.Length; i++)
@@ -99,7 +99,7 @@ namespace DanceBattle
 					secondRank = i;
 					failCheck[i] = true;
 					lepies[i].gameObject.SetActive(false);
-				    if ((int) LanguageContainer.NowLanguage == 0) names[i].text = "레피";
+				    if (LanguageContainer.NowLanguage == E_Language.Korea) names[i].text = "레피";
 				    else names[i].text = "Leg Fish";
 					break;
 				}
@@ -110,14 +110,14 @@ namespace DanceBattle
 				silver[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[0]);
 				silver[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[0]);
 				silver[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[0]);
-			    if ((int) LanguageContainer.NowLanguage == 0) names[1].text = _enemyData.name_gold;
+			    if (LanguageContainer.NowLanguage == E_Language.Korea) names[1].text = _enemyData.name_gold;
 			    else names[1].text = _enemyData.name_gold_e;
 
 				bronze[0].CostumeSpawn(E_Dress.hat, _enemyData.Hat[1]);
 				bronze[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[1]);
 				bronze[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[1]);
 				bronze[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[1]);
-			    if ((int) LanguageContainer.NowLanguage == 0) names[2].text = _enemyData.name_silver;
+			    if (LanguageContainer.NowLanguage == E_Language.Korea) names[2].text = _enemyData.name_silver;
 			    else names[2].text = _enemyData.name_silver_e;
 			}
 			if (secondRank == 1)
@@ -126,7 +126,7 @@ namespace DanceBattle
 				bronze[1].CostumeSpawn(E_Dress.cloth, _enemyData.Cloth[1]);
 				bronze[2].CostumeSpawn(E_Dress.shoes, _enemyData.Shoes[1]);
 				bronze[3].CostumeSpawn(E_Dress.acc, _enemyData.Acc[1]);
-			    if ((int) LanguageContainer.NowLanguage == 0) names[2].text = _enemyData.name_silver;
+			    if (LanguageContainer.NowLanguage == E_Language.Korea) names[2].text = _enemyData.name_silver;
 			    else names[2].text = _enemyData.name_silver_e;
 			}
 	    }

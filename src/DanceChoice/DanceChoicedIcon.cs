@@ -21,7 +21,7 @@ namespace DanceChoice
             iconImage.sprite = IconContainer.GetDanceIcon(_index);
             if (_index != -1)// -1 이 아닐시 데이터 참조하여 타이틀 참조함
             {
-                if ((int)LanguageContainer.NowLanguage == 0) danceName.text = DanceDataContainer.SearchDance(_index).name_k;
+                if (LanguageContainer.NowLanguage == E_Language.Korea) danceName.text = DanceDataContainer.SearchDance(_index).name_k;
                 else danceName.text = DanceDataContainer.SearchDance(_index).name_e;
             }
             else
